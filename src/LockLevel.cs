@@ -39,8 +39,8 @@ public class LockLevel : MonoBehaviour
             Destroy(gray.Find("Lock").gameObject);
             gray.gameObject.AddComponent<Button>();
         }
-        // MenuBtn2 is enabled only after unlocking, so it sees the final buttons.
-        GetComponent<MenuBtn2>().enabled = true;
+        // MenuBtn8 is enabled only after unlocking, so it sees the final buttons.
+        GetComponent<MenuBtn8>().enabled = true;
     }
 
 }

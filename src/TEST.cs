@@ -4,11 +4,11 @@ using DG.Tweening;
 public class TEST : MonoBehaviour {
 	public GameObject bake;
 	private DOTweenAnimation d1;
-	private MenuBtn2 mb;
+	private MenuBtn8 mb;
 	// Use this for initialization
 	void Start () {
 		d1 = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<DOTweenAnimation> ();
-		mb = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<MenuBtn2> ();
+		mb = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<MenuBtn8> ();
 		// The panel stays only when the level argument is "1". Otherwise the up-panel animation is
 		// enabled and the panel is removed at once.
 		if (MadLevelManager.MadLevel.arguments != "1") {
