@@ -268,12 +268,7 @@ namespace UnityEngine
             Time.deltaTime = FixedStep * Time.timeScale;
             time += Time.deltaTime;
             var objects = Live();
-            foreach (var mb in Scripts(objects).ToList())
-                if (!mb.started && mb.enabled)
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
+            StartPending(objects);
             if (Time.timeScale > 0)
             {
                 foreach (var mb in Scripts(objects)) if (mb.started && mb.enabled) Send(mb, "FixedUpdate");
@@ -290,6 +285,17 @@ namespace UnityEngine
             foreach (var tick in tickers.ToList())
                 if (!tick(Time.deltaTime)) tickers.Remove(tick);
             EndFrame();
+        }
+
+        // Start runs once, before a script's first Update or the first input it gets.
+        static void StartPending(List<GameObject> objects)
+        {
+            foreach (var mb in Scripts(objects).ToList())
+                if (!mb.started && mb.enabled)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
         }
 
         /// <summary>Carries out the destroys that are due and a requested scene load.</summary>
@@ -343,6 +349,7 @@ namespace UnityEngine
         public static bool Click(GameObject g)
         {
             bool done = false;
+            StartPending(Live());
             var button = g.GetComponent<UI.Button>();
             var sprite = g.GetComponent<MadLevelManager.MadSprite>();
             try
@@ -360,6 +367,7 @@ namespace UnityEngine
         {
             var start = g.transform.position;
             var data = new PointerEventData { position = start };
+            StartPending(Live());
             Pointer<IPointerDownHandler>(g, h => h.OnPointerDown(data));
             Step();
             for (int i = 1; i <= steps; i++)

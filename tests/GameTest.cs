@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts every test from a fresh engine, empty PlayerPrefs and the host's level list.</summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        Top.PuaseGame = false;
+        Top.MusicOpen = Top.SoundOpen = true;
+        UnityEngine.Random.InitState(7);
+        Host.Setup();
+    }
+
+    protected static GameObject Find(string path) { return Engine.Find(path); }
+
+    protected static string TextOf(string path) { return Find(path).GetComponent<Text>().text; }
+
+    protected static void Click(string path)
+    {
+        Assert.True(Engine.Click(Find(path)), "nothing to click on " + path);
+        Engine.Step();
+    }
+
+    protected static void Drag(string path, string target) { Engine.Drag(Find(path), Find(target).transform.position); }
+
+    /// <summary>Runs frames until the condition holds; fails after the given game seconds.</summary>
+    protected static void RunUntil(Func<bool> condition, float seconds, string what)
+    {
+        for (int i = 0; i < seconds / Engine.FixedStep && !condition(); i++) Engine.Step();
+        Assert.True(condition(), what);
+    }
+
+    /// <summary>Starts hotpot level N (scene "0") the way the level select does.</summary>
+    protected static MainManager2 StartHotpot(int level)
+    {
+        PlayerPrefs.SetInt("NowLevel", level - 1);
+        Host.Load("0");
+        return Find("GameManager").GetComponent<MainManager2>();
+    }
+
+    /// <summary>The stand spot of a customer showing a dish order without an oil dish (its key).</summary>
+    protected static (string spot, string key) WaitForDishOrder()
+    {
+        string spot = null, key = null;
+        RunUntil(() =>
+        {
+            foreach (var s in new[] { "1", "2", "3", "4" })
+            {
+                var order = Find(s + "/Npc(Clone)/LastImage/DishOrder(Clone)/Order");
+                if (order != null && order.transform.childCount == 1 && Regex.IsMatch(order.transform.GetChild(0).name, "^[0-9]+$"))
+                {
+                    spot = s;
+                    key = order.transform.GetChild(0).name;
+                    return true;
+                }
+            }
+            return false;
+        }, 120, "a customer orders a dish");
+        return (spot, key);
+    }
+
+    /// <summary>Puts a plate in slot Plate1 with the ingredients of the key, cooks it in pot 1.</summary>
+    protected static void Cook(string key)
+    {
+        Click("Plate");
+        foreach (char c in key) Click("a" + (c - '0' + 1));
+        Engine.Run(0.5f);
+        Drag("Plate1", "PotStation1/Pot");
+        RunUntil(() => Find("PotStation1/FoodDish").GetComponent<DragToCustorms>().enabled, 10, "the dish is cooked");
+    }
+}
