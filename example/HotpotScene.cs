@@ -17,20 +17,11 @@ public static class HotpotScene
             Picture("Off", Button(name, bar, name == "Music" ? -800 : -600, 0), tag: name);
 
         var main = Obj("MainManager", null, 3000, 0);
-        EndPanel(main, "GameFail", false);
-        EndPanel(main, "GameSuccess", true);
+        EndPanel<GameOverPanelManager2>(main, "GameFail", false);
+        EndPanel<GameOverPanelManager2>(main, "GameSuccess", true);
         Obj("MoneyCat", main, 0, 200, active: false);
 
-        var start = Obj("StartPoint", null, 0, 1500, "StartPoint");
-        Add<StartCoinsGoals>(start, false);
-        start.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Label("CoinsGoal", start);
-
-        var line = Picture("CoinsLine", null, -600, 1200, "CoinsLine", tag: "CoinsLine");
-        line.GetComponent<UnityEngine.UI.Image>().fillAmount = 0;
-        Label("Text", line);
-        for (int i = 1; i <= 3; i++) Picture("star" + i, line, i * 50, 0, "Upgrade/Gray");
-        var coinsAdd = Obj("AddCoinsNumberPos", null, -600, 1300);
+        var coinsAdd = Goals(100);
 
         var people = Obj("PeopleNumber", null, 600, 1200);
         Label("Text", people);
@@ -106,6 +97,20 @@ public static class HotpotScene
         manager.AddCoinsNumberPos = coinsAdd;
     }
 
+    /// <summary>The start banner with the goal, the coin line with its stars, the "+N" spot (unit: layout scale).</summary>
+    public static GameObject Goals(float unit)
+    {
+        var start = Obj("StartPoint", null, 0, 15 * unit, "StartPoint");
+        Add<StartCoinsGoals>(start, false);
+        start.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Label("CoinsGoal", start);
+        var line = Picture("CoinsLine", null, -6 * unit, 12 * unit, "CoinsLine", tag: "CoinsLine");
+        line.GetComponent<UnityEngine.UI.Image>().fillAmount = 0;
+        Label("Text", line);
+        for (int i = 1; i <= 3; i++) Picture("star" + i, line, i * unit / 2, 0, "Upgrade/Gray");
+        return Obj("AddCoinsNumberPos", null, -6 * unit, 13 * unit);
+    }
+
     /// <summary>A pot station: the first sibling is its dish (or "CookPositon" when it has none).</summary>
     static GameObject PotStation(int i)
     {
@@ -121,15 +126,15 @@ public static class HotpotScene
         return station;
     }
 
-    /// <summary>An end panel ("GameFail" or "GameSuccess"): its buttons, and the results on success.</summary>
-    static void EndPanel(GameObject main, string name, bool success)
+    /// <summary>An end panel ("GameFail" or "GameSuccess"): its buttons, and on success the results (T).</summary>
+    public static void EndPanel<T>(GameObject main, string name, bool success) where T : Top
     {
         var panel = Obj(name, main, 0, 0, active: false);
         Add<AudioSource>(panel, false);
         Add<MenuBtn8>(panel);
         foreach (var button in new[] { "Restart", "MainMenuPanel", "Upgrade" }) Button(button, panel, 0, -200);
         if (!success) return;
-        Add<GameOverPanelManager2>(panel);
+        Add<T>(panel);
         Label("Text1", Obj("Serivce", panel));
         Label("Text1", Obj("NotService", panel));
         Label("EarnNumber", panel);
