@@ -53,15 +53,14 @@ public class GameOverPanelManager2 : Top
         }
 
         // The star checks run in rising order, so each passing check overwrites the one before and
-        // the highest reached wins. minCoins and maxCoins are inclusive, middleCoins is strict.
-        // With 100/200/300 limits, 250 coins stores 2 and lights two stars, and exactly 200 stores
-        // only 1.
+        // the highest reached wins. All three limits are inclusive, as on the coin line. With
+        // 100/200/300 limits, 250 coins stores 2 and lights two stars, and exactly 200 stores 2.
         if (CurrentCoins >= MainData.minCoins)
         {
             PlayerPrefs.SetInt("level"+x, 1);
             transform.Find("star1/star11").gameObject.SetActive(true);
         }
-        if (CurrentCoins > MainData.middleCoins)
+        if (CurrentCoins >= MainData.middleCoins)
         {
             PlayerPrefs.SetInt("level"+x, 2);
             transform.Find("star2/star22").gameObject.SetActive(true);

@@ -305,10 +305,11 @@ public class MainManager2 : Top {
 			}
 			else 
 			{
-				// Leftover XP past the threshold is dropped on level-up, and nowLevelXp is not
-				// recalculated here, so the next level in this session uses the old requirement.
+				// Leftover XP past the threshold is dropped on level-up, and the new level's
+				// requirement is worked out as in Start.
 				xp = 0;
 				GameLevel += 1;
+				nowLevelXp = 15 * GameLevel * GameLevel + 5 * GameLevel + 30;
 				GameObject levelUp = Instantiate(Resources.Load("Prefab/UIPrefab/LevelUpPanel", typeof(GameObject))) as 
 					GameObject;
 				levelUp.transform.SetParent (Main.transform, false);

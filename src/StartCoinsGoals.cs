@@ -14,7 +14,7 @@ public class StartCoinsGoals : Top
 
 		CoinsGoal = this.transform.Find ("CoinsGoal");
 
-		int level = PlayerPrefs.GetInt ("NowLevel");
+		int level = PlayerPrefs.GetInt ("NowLevel") + 1;
 		// Goal is 20 coins per level, except level 1 which asks for 10; level 3 gives 60.
 		int goal = level * 20;
 		if (level == 1) 

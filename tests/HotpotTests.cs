@@ -62,4 +62,119 @@ public class HotpotTests : GameTest
         Assert.Equal(Find("PotStation1").transform.position.y, dish.transform.position.y, 0);
         Assert.NotNull(Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)/Order/" + key));
     }
+
+    [Fact]
+    public void QuickServiceLeavesATipCoinAndSlowServiceANormalCoin()
+    {
+        var manager = StartHotpot(2);
+        var (spot, key) = WaitForDishOrder();
+        float price = Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)").GetComponent<GetFood2>().coinObj;
+        Cook(key);
+        // A tip is paid under 2/5 of the 40 s wait.
+        Find(spot + "/Npc(Clone)").GetComponent<NpcWaitAndOrder>().NpcWaitTime = 15;
+        Drag("PotStation1/FoodDish", spot + "/Npc(Clone)");
+        Engine.Step();
+        Assert.Null(Find("NormalCoins(Clone)"));
+        Click("TipCoins(Clone)");
+        Engine.Run(1);
+        Assert.Equal(price + 2, manager.coins);
+        Assert.Equal(2, manager.TipCoins);
+
+        (spot, key) = WaitForDishOrder();
+        float price2 = Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)").GetComponent<GetFood2>().coinObj;
+        Cook(key);
+        Find(spot + "/Npc(Clone)").GetComponent<NpcWaitAndOrder>().NpcWaitTime = 16.1f;
+        Drag("PotStation1/FoodDish", spot + "/Npc(Clone)");
+        Engine.Step();
+        Assert.Null(Find("TipCoins(Clone)"));
+        Click("NormalCoins(Clone)");
+        Engine.Run(1);
+        Assert.Equal(price + 2 + price2, manager.coins);
+        Assert.Equal(2, manager.ServiceNumber);
+    }
+
+    [Fact]
+    public void PlateInTheTrashCostsFiveCoinsButNeverGoesBelowZero()
+    {
+        var manager = StartHotpot(2);
+        manager.coins = 8;
+        foreach (var left in new[] { 3, 0 })
+        {
+            Click("Plate");
+            Engine.Run(0.5f);
+            Drag("Plate1", "TrashPosition");
+            Assert.Null(Find("Plate(Clone)"));
+            Assert.Equal(left, manager.coins);
+            Assert.Equal("" + left, TextOf("CoinsLine/Text"));
+        }
+    }
+
+    [Fact]
+    public void LevelStartShowsTheOneStarGoalAndALevelUpRaisesTheXpNeed()
+    {
+        PlayerPrefs.SetFloat("xp", 43);
+        PlayerPrefs.SetFloat("level", 1);
+        var manager = StartHotpot(3);
+        Engine.Step();
+        Assert.Equal("" + manager.minCoins, TextOf("StartPoint/CoinsGoal"));
+        Assert.Equal("43/50", TextOf("XpNumber/xpNumber"));
+        foreach (var expected in new[] { "0/100", "7/100" })
+        {
+            MainManager2.NormalAddCoins = true;
+            manager.CoinsManager(10);
+            Engine.Run(0.5f);
+            Assert.Equal(expected, TextOf("XpNumber/xpNumber"));
+        }
+        Assert.Equal("2", TextOf("XpNumber/xpLevel"));
+        Assert.NotNull(Find("MainManager/LevelUpPanel(Clone)"));
+    }
+
+    [Fact]
+    public void LevelEndsWithTheSuccessPanelFromTheOneStarAmountAndTheFailPanelUnderIt()
+    {
+        var manager = StartHotpot(3);
+        int ads = admobdemo.shown;
+        PlayerPrefs.SetFloat("TotalCoins", 100);
+        manager.coins = manager.middleCoins;
+        MainManager2.NpcNumber = manager.WillServiceNumber;
+        Engine.Run(3.1f);
+        Assert.True(Find("MainManager/GameSuccess").activeSelf);
+        Assert.Equal(100 + manager.middleCoins, PlayerPrefs.GetFloat("TotalCoins"));
+        Assert.Equal("6", TextOf("NotService/Text1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("level2"));
+        Assert.True(Find("star2/star22").activeSelf);
+        Assert.False(Find("star3/star33").activeSelf);
+        Assert.Equal(-1, PlayerPrefs.GetInt("level3"));
+        Assert.Equal(ads + 1, admobdemo.shown);
+
+        manager = StartHotpot(3);
+        manager.coins = manager.minCoins - 1;
+        MainManager2.NpcNumber = manager.WillServiceNumber;
+        Engine.Run(3.1f);
+        Assert.True(Find("MainManager/GameFail").activeSelf);
+        Assert.False(Find("MainManager/GameSuccess").activeSelf);
+        Assert.Equal(ads + 2, admobdemo.shown);
+    }
+
+    [Fact]
+    public void UnservedCustomerLeavesAfterFortySecondsAndTheLevelFailsAfterTenMinutes()
+    {
+        var manager = StartHotpot(2);
+        var (spot, _) = WaitForDishOrder();
+        var customer = Find(spot + "/Npc(Clone)");
+        Engine.Run(39);
+        Assert.Null(customer.GetComponent<NpcBack>());
+        Engine.Run(1.5f);
+        Assert.NotNull(customer.GetComponent<NpcBack>());
+        Assert.False(customer.GetComponent<NpcWaitAndOrder>().enabled);
+        Assert.True(MainManager2.NpcNumber >= 1);
+        Engine.Run(4);
+        Assert.True(customer == null);
+
+        typeof(MainManager2).GetField("GameTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(manager, 599.5f);
+        Engine.Run(1);
+        Assert.True(Find("MainManager/GameFail").activeSelf);
+        Assert.True(PlayerPrefs.HasKey("xp"));
+    }
 }
