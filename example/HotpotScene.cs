@@ -3,12 +3,14 @@ using static Build;
 
 /// <summary>
 /// Scene "0", the hotpot kitchen every hotpot level uses. Customers stand at y 600 and above; the
-/// kitchen lies below y 0. The upgrade panel is built before the drinks machine, whose tier it sets.
+/// kitchen lies below y 0. Scripts start in the order built: the manager first (it seeds a first
+/// run's saved upgrades), the upgrade panel before the drinks machine, whose tier it sets.
 /// </summary>
 public static class HotpotScene
 {
     public static void Build()
     {
+        var manager = Add<MainManager2>(Obj("GameManager", null, 0, 2500));
         Obj("Canvas", null, 0, 0, "Finish");
         var ui = Obj("UI", null, 0, 2000);
         var bar = MainScene.TopBar();
@@ -90,8 +92,6 @@ public static class HotpotScene
         Translated(controller.Ingredients[3], "Menu");
         controller.PlatePosition = slots;
 
-        var gm = Obj("GameManager", null, 0, 2500);
-        var manager = Add<MainManager2>(gm);
         manager.NpcAppearPos = new[] { appear1, appear2 };
         manager.Npc = Many(Customers.Customer(Customers.ClassicOrders()), 14);
         manager.AddCoinsNumberPos = coinsAdd;

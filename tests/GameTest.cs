@@ -47,25 +47,28 @@ public abstract class GameTest
         return Find("GameManager").GetComponent<MainManager2>();
     }
 
-    /// <summary>The stand spot of a customer showing a dish order without an oil dish (its key).</summary>
-    protected static (string spot, string key) WaitForDishOrder()
+    /// <summary>The stand spot of a customer whose order ("LastImage/X/Order") matches.</summary>
+    protected static string WaitForOrder(Func<Transform, bool> match, float seconds = 120)
     {
-        string spot = null, key = null;
+        string spot = null;
         RunUntil(() =>
         {
-            foreach (var s in new[] { "1", "2", "3", "4" })
+            spot = new[] { "1", "2", "3", "4" }.FirstOrDefault(s =>
             {
-                var order = Find(s + "/Npc(Clone)/LastImage/DishOrder(Clone)/Order");
-                if (order != null && order.transform.childCount == 1 && Regex.IsMatch(order.transform.GetChild(0).name, "^[0-9]+$"))
-                {
-                    spot = s;
-                    key = order.transform.GetChild(0).name;
-                    return true;
-                }
-            }
-            return false;
-        }, 120, "a customer orders a dish");
-        return (spot, key);
+                var last = Find(s + "/Npc(Clone)/LastImage");
+                var order = last != null && last.transform.childCount == 1 ? last.transform.GetChild(0).Find("Order") : null;
+                return order != null && match(order);
+            });
+            return spot != null;
+        }, seconds, "a customer orders");
+        return spot;
+    }
+
+    /// <summary>The stand spot and key of a customer showing a dish order without an oil dish.</summary>
+    protected static (string spot, string key) WaitForDishOrder()
+    {
+        var spot = WaitForOrder(o => o.childCount == 1 && Regex.IsMatch(o.GetChild(0).name, "^[0-9]+$"));
+        return (spot, Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)/Order").transform.GetChild(0).name);
     }
 
     /// <summary>Puts a plate in slot Plate1 with the ingredients of the key, cooks it in pot 1.</summary>
