@@ -14,6 +14,7 @@ public static class ClassicScene
         HotpotScene.EndPanel<GameOverPanelManager>(main, "GameFail", false);
         HotpotScene.EndPanel<GameOverPanelManager>(main, "GameSuccess", true);
         Stations(main);
+        Tutorial(main);
 
         var coinsAdd = HotpotScene.Goals(1);
         var xp = Obj("XpNumber", null, -3, 12);
@@ -82,5 +83,54 @@ public static class ClassicScene
         Add<LockLevel>(stations);
         foreach (var station in new[] { "SweetPot", "TableLock", "WarmingPot", "BunPos", "ChipDisc" })
             Obj("Lock", Obj(station, stations));
+    }
+
+    /// <summary>
+    /// The tutorial panel: TEST on its buttons (it stays on level 1 only); "Button1" opens "Test"
+    /// (TestManager) with its finger, the items to click and drag (coaladd) and their targets.
+    /// </summary>
+    static void Tutorial(GameObject main)
+    {
+        var panel = Obj("TutorialPanel", main, 0, -10);
+        GameObject button1 = null;
+        foreach (var name in new[] { "Button1", "Close", "Button" })
+        {
+            var b = Button(name, panel, name.Length, 0);
+            b.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<TEST>(b), "click");
+            button1 = button1 ?? b;
+        }
+        var test = Obj("Test", button1, 0, 0, active: false);
+        Add<TestManager>(test);
+        var finger = Obj("Finger", test, 0, 5);
+        Add<FingerClick>(finger);
+        var hand = Add<FingerMove>(Picture("Hand", finger));
+        hand.start = Obj("FingerStart", test, 0, 6);
+        hand.end = Obj("FingerEnd", test, 4, 6);
+        Button("Beaf", test, -3, 0);
+        Button("Beaf1", test, -6, 0).SetActive(false);
+        Item("ReadyBeaf(Clone)", test, 0, 3, true);
+        Item("Plate(Clone)", test, 3, 3, false);
+        Item("Noodle(Clone)", test, 0, -3, true);
+        Item("Noodle", test, 3, -3, false).SetActive(true);
+        var coal = Obj("CoalMachine", test, 6, 3, active: false);
+        Item("Coal", Obj("Bottle", coal), 0, 0, true).SetActive(true);
+        Item("Coal", Obj("NpcTest", test, 6, 6), 0, 0, false).SetActive(true);
+        Button("TipCoins", test, 9, 0).SetActive(false);
+        Add<ChildCount>(Obj("Order", test, 9, 3)).finger = finger;
+        Obj("Item", Find(test, "Order"));
+        var tray = Add<ChildName>(Obj("Tray", test, 9, 6));
+        tray.finger = finger;
+        tray.coal = coal;
+    }
+
+    static GameObject Find(GameObject parent, string path) { return parent.transform.Find(path).gameObject; }
+
+    /// <summary>A tutorial item with a small trigger: hidden until its step, draggable when given coaladd.</summary>
+    static GameObject Item(string name, GameObject parent, float x, float y, bool draggable)
+    {
+        var item = Picture(name, parent, x, y, active: false);
+        Collider(item, 1, 1);
+        if (draggable) Add<coaladd>(item);
+        return item;
     }
 }

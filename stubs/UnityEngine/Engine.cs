@@ -275,6 +275,8 @@ namespace UnityEngine
                 Physics();
             }
             foreach (var mb in Scripts(objects)) if (mb.started && mb.enabled) Send(mb, "Update");
+            foreach (var tick in tickers.ToList())
+                if (!tick(Time.deltaTime)) tickers.Remove(tick);
             foreach (var co in coroutines.ToList())
             {
                 if (co.done) continue;
@@ -282,8 +284,6 @@ namespace UnityEngine
                 else if (Ready(co)) Advance(co);
             }
             coroutines.RemoveAll(c => c.done);
-            foreach (var tick in tickers.ToList())
-                if (!tick(Time.deltaTime)) tickers.Remove(tick);
             EndFrame();
         }
 
