@@ -50,7 +50,7 @@ public static class Customers
     /// <summary>The classic kitchen's order pictures, one per order type.</summary>
     public static GameObject[] ClassicOrders()
     {
-        var orders = new GameObject[20];
+        var orders = new GameObject[29];
         for (int i = 0; i < orders.Length; i++)
         {
             int type = i + 1;

@@ -107,9 +107,9 @@ public class IngredientsClickController : Top {
     //牛肉点击事件涉及到了一部分位置判断（当所以位置为0的时候依次调用产品）
     private void BeafClick()
     {
-        // Slot 3 is filled when it is empty; the lower slots are filled only when they already
-        // hold one child, which the scene must provide.
-        if (BeafPosition[3].transform.childCount == 0)
+        // Each slot is filled only while it holds just the one child the scene gives it, from slot
+        // 3 down to slot 0.
+        if (BeafPosition[3].transform.childCount == 1)
         {
             GameObject item = (GameObject)Instantiate(Resources.Load("Prefab/Food/ReadyBeaf", typeof(GameObject)));
             item.transform.SetParent(BeafPosition[3].transform, false);

@@ -87,9 +87,10 @@ public class NpcWaitAndOrder : NpcMove2 {
 			if(NpcWaitTime > NpcAngryTime)
 			{
 				// Time is up: the customer leaves unserved and this script stops, so this runs
-				// once.
+				// once. Both kitchens count it as done.
 				this.gameObject.AddComponent<NpcBack>();
 				MainManager2.NpcNumber++;
+				MainManager.NpcNumber++;
 				TimeManagerPos.gameObject.SetActive(false);
 				OrderPanelPos2.gameObject.SetActive(false);
 				this.enabled = false;
