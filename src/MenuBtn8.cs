@@ -74,10 +74,11 @@ public class MenuBtn8 : Top
 			PlatePosition = GameObject.FindGameObjectWithTag ("PlatePosition");
 			WramPot = GameObject.FindGameObjectWithTag ("WramPot");
 			coalMachine = GameObject.FindGameObjectWithTag ("CoalMachine");
-			// The order matters. UpdateIcePowderData runs last and calls updateData, which clamps,
-			// shows and saves the balances.
+			// Each Update*Data call runs updateData, which clamps, shows and saves the
+			// balances.
 			UpdateCoalData ();
 			UpdateBeafPanData ();
+			UpdateTableData ();
 			UpdateWramData ();
 			UpdateIfBakeBadData ();
 			UpdateIcePowderData ();
@@ -154,6 +155,7 @@ public class MenuBtn8 : Top
 		// value.
 		PlayerPrefs.SetString ("SaveColdTea",SaveColdTea);
 		SaveColdTea = PlayerPrefs.GetString ("SaveColdTea");
+		updateData ();
 		// Level 1 shows no stars. Level 2 lights star1, level 3 lights star1 and star2, and the
 		// machine image follows the level.
 		if (SaveColdTea == "SaveColdTea2") {
@@ -177,6 +179,7 @@ public class MenuBtn8 : Top
 		// level 3 on Pot[0] and Pot[1].
 		PlayerPrefs.SetString ("SaveBakePosition",SaveBakePosition);
 		SaveBakePosition = PlayerPrefs.GetString ("SaveBakePosition");
+		updateData ();
 
 		// Pot must have at least two entries assigned in the inspector once level 3 is reached.
 		if (SaveBakePosition == "SaveBakePosition2") {
@@ -184,7 +187,8 @@ public class MenuBtn8 : Top
 			Pot [0].GetComponent<AutoDishManager> ().enabled = true;
 			WillUp.SetNativeSize ();
 		} else if (SaveBakePosition == "SaveBakePosition3") {
-			// Level 3 sets only star2 here and does not turn on star1.
+			// Level 3 lights star1 and star2.
+			transform.Find ("UpPanel/Panel/BeefFryingPan/star1/s").gameObject.SetActive (true);
 			transform.Find ("UpPanel/Panel/BeefFryingPan/star2/s").gameObject.SetActive (true);
 			Pot [0].GetComponent<AutoDishManager> ().enabled = true;
 			Pot [1].GetComponent<AutoDishManager> ().enabled = true;
@@ -202,6 +206,7 @@ public class MenuBtn8 : Top
 		// Plate4.
 		PlayerPrefs.SetString ("SaveBakeTable",SaveBakeTable);
 		SaveBakeTable = PlayerPrefs.GetString ("SaveBakeTable");
+		updateData ();
 
 		if (SaveBakeTable == "SaveBakeTable2") {
 			transform.Find ("UpPanel/Panel/TableLock/star1/s").gameObject.SetActive (true);
@@ -304,6 +309,7 @@ public class MenuBtn8 : Top
 		// Money cat level 2 activates the "MoneyCat" child under MainManager.
 		PlayerPrefs.SetString ("SaveMoneyCat",SaveMoneyCat);
 		SaveMoneyCat = PlayerPrefs.GetString ("SaveMoneyCat");
+		updateData ();
 		if (SaveMoneyCat == "SaveMoneyCat2") {
 			transform.Find ("UpPanel/Panel/WramingPot/star1/s").gameObject.SetActive (true);
 			MainUpObj.transform.Find("MoneyCat").gameObject.SetActive (true);
@@ -318,8 +324,9 @@ public class MenuBtn8 : Top
 		// "NoBakeBad" means the upgrade is owned. OnClick treats "BakBad" as not yet owned.
 		PlayerPrefs.SetString ("IfBakeBad",IfBakeBad);
 		IfBakeBad = PlayerPrefs.GetString ("IfBakeBad");
+		updateData ();
 		if (IfBakeBad == "NoBakeBad") {
-			transform.Find ("IfBakeBad/star1/s").gameObject.SetActive (true);
+			transform.Find ("UpPanel/Panel/IfBakeBad/star1/s").gameObject.SetActive (true);
 			WillUp.sprite = Resources.Load ("Upgrade/Yes", typeof(Sprite)) as Sprite;
 			WillUp.SetNativeSize ();
 		}
@@ -327,8 +334,8 @@ public class MenuBtn8 : Top
 
 	public void UpdateIcePowderData()
 	{
-		// This method saves the level and then also persists the coin and diamond balances through
-		// updateData.
+		// Like every Update*Data method, this saves the level and then the coin and diamond
+		// balances through updateData.
 		PlayerPrefs.SetString ("SaveIcePowderLevel",SaveIcePowderLevel);
 		SaveIcePowderLevel = PlayerPrefs.GetString ("SaveIcePowderLevel");
 		updateData ();
@@ -422,21 +429,21 @@ public class MenuBtn8 : Top
 			des();
 			Destroy(BtnDisplay);
 			WillUp.transform.localScale = new Vector3(1,1,1);
-			// Prices shown for the coffee machine: level 1 to 2 is 5000 coins and 10 diamonds,
-			// level 2 to 3 is 8000 and 16. Any other value counts as maxed.
+			// Prices shown for the coffee machine: level 1 to 2 is 6000 coins and 12 diamonds,
+			// level 2 to 3 is 10000 and 16, as UpBtn charges. Any other value counts as maxed.
 			if(SaveColdTea == "SaveColdTea1"){
 				BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 				BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/CoalMachineUp"),false);
 				WillUp.sprite = Resources.Load ("Food/Coal2",typeof(Sprite))as Sprite;
 				WillUp.SetNativeSize ();
-				UpCoinsNumber.GetComponent<Text>().text = "5000";
-				UpDiamondsNumber.GetComponent<Text>().text = "10";
+				UpCoinsNumber.GetComponent<Text>().text = "6000";
+				UpDiamondsNumber.GetComponent<Text>().text = "12";
 			}else if(SaveColdTea == "SaveColdTea2"){
 				BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 				BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/CoalMachineUp"),false);
 				WillUp.sprite = Resources.Load ("Food/Coal3",typeof(Sprite))as Sprite;
 				WillUp.SetNativeSize ();
-				UpCoinsNumber.GetComponent<Text>().text = "8000";
+				UpCoinsNumber.GetComponent<Text>().text = "10000";
 				UpDiamondsNumber.GetComponent<Text>().text = "16";
 			}else{
 				BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
@@ -577,6 +584,15 @@ public class MenuBtn8 : Top
 						return;
 					}
 				}else{
+					if(TotalCoins<6000||Diamonds<12)
+					{
+						if(MoreMoney==null)
+						{
+							MoreMoney = Instantiate(Resources.Load("Upgrade/MoreMoney",typeof(GameObject)))as GameObject;
+							MoreMoney.transform.SetParent(transform.parent,false);
+						}
+						return;
+					}
 					TotalCoins-=6000;
 					Diamonds-=12;
 					UpCoinsNumber.GetComponent<Text> ().text = "0";
@@ -842,8 +858,8 @@ public class MenuBtn8 : Top
 					UpCoinsNumber.GetComponent<Text>().text = "0";
 					UpDiamondsNumber.GetComponent<Text>().text = "0";
 					SaveIcePowderLevel = "SaveIcePowderLevel2";
-					// UpdateIcePowderData also calls updateData, so this purchase saves the
-					// balances right away.
+					// UpdateIcePowderData calls updateData, so this purchase saves the balances
+					// right away, as every other purchase does.
 					UpdateIcePowderData ();
 					return;
 				}
@@ -873,8 +889,8 @@ public class MenuBtn8 : Top
 					}
 					TotalCoins-=6000;
 					Diamonds-=12;
-					UpCoinsNumber.GetComponent<Text>().text = "10000";
-					UpDiamondsNumber.GetComponent<Text>().text = "10";
+					UpCoinsNumber.GetComponent<Text>().text = "0";
+					UpDiamondsNumber.GetComponent<Text>().text = "0";
 					SaveMoneyCat = "SaveMoneyCat2";
 					UpdateWramData ();
 					return;

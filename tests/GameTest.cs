@@ -20,6 +20,16 @@ public abstract class GameTest
         Host.Setup();
     }
 
+    /// <summary>Saved upgrade levels of a player who has played before: level 1 but those given.</summary>
+    protected static void Saved(params string[] keysAndValues)
+    {
+        PlayerPrefs.SetString("firstTop", "");
+        foreach (var key in new[] { "SaveColdTea", "SaveBakeTable", "SaveMoneyCat", "SaveBakePosition", "SaveIcePowderLevel" })
+            PlayerPrefs.SetString(key, key + "1");
+        PlayerPrefs.SetString("IfBakeBad", "BakBad");
+        for (int i = 0; i < keysAndValues.Length; i += 2) PlayerPrefs.SetString(keysAndValues[i], keysAndValues[i + 1]);
+    }
+
     protected static GameObject Find(string path) { return Engine.Find(path); }
 
     protected static string TextOf(string path) { return Find(path).GetComponent<Text>().text; }

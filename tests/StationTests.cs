@@ -28,8 +28,7 @@ public class StationTests : GameTest
     [Fact]
     public void DrinksMachineTierFollowsItsSpriteAndKeepsATeaInEachBottle()
     {
-        PlayerPrefs.SetString("firstTop", "");
-        PlayerPrefs.SetString("SaveColdTea", "SaveColdTea3");
+        Saved("SaveColdTea", "SaveColdTea3");
         StartHotpot(2);
         Engine.Step();
         Assert.Null(Find("CoalBottleL11/Tea(Clone)"));
@@ -42,8 +41,7 @@ public class StationTests : GameTest
     {
         foreach (var (powder, seconds) in new[] { ("SaveIcePowderLevel2", 3f), ("SaveIcePowderLevel1", 5f) })
         {
-            PlayerPrefs.SetString("firstTop", "");
-            PlayerPrefs.SetString("SaveIcePowderLevel", powder);
+            Saved("SaveIcePowderLevel", powder);
             StartHotpot(15);
             var ice = Find("IceMachine/Ice");
             Engine.Run(seconds - 0.2f);
