@@ -6,6 +6,15 @@ public static class MainScene
 {
     public static void Build()
     {
+        // Built first: BuyPower runs Top's Start, which seeds a first run and today's play times.
+        var cantPlay = Obj("CantPlay", null, 0, -1500);
+        Translated(cantPlay, "Out of plays");
+        var buy = Button("Buy", cantPlay, -100, 0);
+        buy.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<BuyPower>(buy), "ClickBuy");
+        var ok = Button("Ok", cantPlay, 100, 0);
+        ok.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<BuyPower>(ok), "ClickOk");
+        Translated(ok, "Ok");
+
         var music = Obj("BgAudio", null, 0, 0, "BgAudio");
         Add<AudioSource>(music);
         Add<DontDestory>(music);
@@ -44,13 +53,6 @@ public static class MainScene
         string[] methods = { "click", "click1", "click2", "RemoveAd", "sign", "Restore" };
         for (int i = 0; i < methods.Length; i++) Button(methods[i], fold, 0, -100 * i, links, methods[i]);
 
-        var cantPlay = Obj("CantPlay", null, 0, -1500);
-        Translated(cantPlay, "Out of plays");
-        var buy = Button("Buy", cantPlay, -100, 0);
-        buy.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<BuyPower>(buy), "ClickBuy");
-        var ok = Button("Ok", cantPlay, 100, 0);
-        ok.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<BuyPower>(ok), "ClickOk");
-        Translated(ok, "Ok");
     }
 
     /// <summary>"UI (1)": balances and XP (MainUIData) with music and sound switches (StoreBtn).</summary>

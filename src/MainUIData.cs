@@ -96,16 +96,17 @@ public class MainUIData : Top
             {
                 Top.TotalXP = PlayerPrefs.GetFloat("xp");
                 Top.TotalLevel = PlayerPrefs.GetFloat("level");
-                // This denominator uses 40*L*1.2 rather than the Start formula: level 1 gives 48
-                // here but 50 in Start, and the fill bar is not updated on this path.
-                XpNumber.Find("xpNumber").GetComponent<Text>().text = Top.TotalXP + "/" + 40 * Top.TotalLevel * 1.2f;
+                // The same need as Start, 15*L*L + 5*L + 30; the fill bar is not updated on this
+                // path.
+                nowLevelXp = 15 * Top.TotalLevel * Top.TotalLevel + 5 * Top.TotalLevel + 30;
+                XpNumber.Find("xpNumber").GetComponent<Text>().text = Top.TotalXP + "/" + nowLevelXp;
                 XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel * 1.0f;
             }
             else
             {
-                // With no saved XP the display reads level 1 and 0/48, the same as the formula
+                // With no saved XP the display reads level 1 and 0/50, the same as the formula
                 // above at level 1.
-                XpNumber.Find("xpNumber").GetComponent<Text>().text = "0/48";
+                XpNumber.Find("xpNumber").GetComponent<Text>().text = "0/50";
                 XpNumber.Find("xpLevel").GetComponent<Text>().text = "1";
             }
             UpdateUI = false;

@@ -451,6 +451,7 @@ namespace UnityEngine
             sb.Append(new string(' ', depth * 2)).Append(t.name);
             foreach (var c in t.gameObject.components)
             {
+                if (c is Behaviour b && !b.enabled) continue;
                 if (c is UI.Text text) sb.Append(" \"").Append(text.text).Append('"');
                 if (c is UI.Image image)
                 {
