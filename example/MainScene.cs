@@ -32,7 +32,7 @@ public static class MainScene
 
         TopBar();
 
-        var sign = Obj("SignPanel", null, 0, 1500);
+        var sign = Obj("SignPanel", null, 0, 0);
         var signManager = Add<SignPanelManager>(sign);
         signManager.signPanel = new GameObject[14];
         for (int day = 1; day <= 7; day++)

@@ -47,7 +47,9 @@ public class SignPanelManager : Top
             {
                 signTimes = PlayerPrefs.GetInt("SignTimes");
                 signTimes++;
+                // A new day's claim is cleared and saved, as the reset below does.
                 isGet = 0;
+                PlayerPrefs.SetInt("GetSign", isGet);
                 // After day 7 the streak starts again at day 1.
                 if (signTimes > 7)//重新签到
                 {

@@ -16,6 +16,9 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Top.PuaseGame = false;
         Top.MusicOpen = Top.SoundOpen = true;
+        Top.TotalCoins = Top.Diamonds = 0;
+        // No network clock unless a test starts the replacement: a closed port on this machine.
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
         UnityEngine.Random.InitState(7);
         Host.Setup();
     }

@@ -103,7 +103,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>A real HTTP GET; the standard http_proxy setting applies. A yielded WWW waits for it.</summary>
+    /// <summary>A real HTTP GET through the http_proxy setting, read at each request. A yielded WWW waits for it.</summary>
     public class WWW
     {
         readonly System.Threading.Tasks.Task<string> request;
@@ -113,7 +113,10 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+            string proxy = Environment.GetEnvironmentVariable("http_proxy");
+            var handler = new HttpClientHandler();
+            if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new System.Net.WebProxy(proxy);
+            var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
             request = client.GetStringAsync(url);
         }
 
