@@ -26,7 +26,7 @@ public static class MainScene
             Picture("Off", Button(name, ui, name == "Music" ? -800 : -600, 800), tag: name);
         Button("AddCoins", ui, -400, 800);
         Button("AddDiamond", ui, -200, 800);
-        Button("Play1", ui, 0, -200);
+        Translated(Button("Play1", ui, 0, -200), "Play");
         Button("Play2", ui, 0, -400);
         Label("PlayTimes", ui, "", 200, 800, "PlayTimes").gameObject.AddComponent<DisplayPlayTime>();
 

@@ -449,6 +449,8 @@ namespace UnityEngine
         {
             if (!t.gameObject.activeSelf) return;
             sb.Append(new string(' ', depth * 2)).Append(t.name);
+            if (t.localScale.x != 1) sb.Append(" scale=").Append(t.localScale.x.ToString("0.##"));
+            if (t.localEulerAngles.z != 0) sb.Append(" rotation=").Append(t.localEulerAngles.z.ToString("0.#"));
             foreach (var c in t.gameObject.components)
             {
                 if (c is Behaviour b && !b.enabled) continue;
