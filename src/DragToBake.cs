@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// Drag handler on a plate slot (and on a pizza). The slot follows the pointer; released over a pot
 /// it cooks the plate it holds, then it eases back to where it started.
 /// </summary>
-public class DragToBake : Top, IPointerDownHandler, IDragHandler, IPointerUpHandler, IEndDragHandler
+public class DragToBake : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler, IEndDragHandler
 {
     public bool canAdd = true;
     private bool back;

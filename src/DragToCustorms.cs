@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 /// this food, that part and the food are removed (GetFood2 then pays); otherwise the food eases
 /// back to its place.
 /// </summary>
-public class DragToCustorms : Top, IPointerDownHandler, IDragHandler, IPointerUpHandler, IEndDragHandler
+public class DragToCustorms : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler, IEndDragHandler
 {
     private bool back;
     private bool hasStart;

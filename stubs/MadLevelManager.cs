@@ -9,7 +9,7 @@ namespace MadLevelManager
 {
     public static class MadLevel
     {
-        public enum Type { Other, Level, Extra }
+        public enum Type { Other, Level }
 
         public class Entry
         {

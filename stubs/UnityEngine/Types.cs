@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
@@ -51,15 +50,12 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
+        public void SetBool(string name, bool value) { }
     }
 
     public class Rigidbody2D : Component
@@ -120,7 +116,6 @@ namespace UnityEngine
             request = client.GetStringAsync(url);
         }
 
-        public bool isDone { get { return request.IsCompleted; } }
         public string text { get { Finish(); return result; } }
 
         internal void Finish()
@@ -141,7 +136,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static float time { get { return (float)Engine.time; } }
     }
 
     public static class Random
