@@ -67,29 +67,22 @@ public class HotpotTests : GameTest
     public void QuickServiceLeavesATipCoinAndSlowServiceANormalCoin()
     {
         var manager = StartHotpot(2);
-        var (spot, key) = WaitForDishOrder();
-        float price = Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)").GetComponent<GetFood2>().coinObj;
-        Cook(key);
+        float paid = 0;
         // A tip is paid under 2/5 of the 40 s wait.
-        Find(spot + "/Npc(Clone)").GetComponent<NpcWaitAndOrder>().NpcWaitTime = 15;
-        Drag("PotStation1/FoodDish", spot + "/Npc(Clone)");
-        Engine.Step();
-        Assert.Null(Find("NormalCoins(Clone)"));
-        Click("TipCoins(Clone)");
-        Engine.Run(1);
-        Assert.Equal(price + 2, manager.coins);
+        foreach (var (waited, coin, other, tip) in new[] { (15f, "TipCoins(Clone)", "NormalCoins(Clone)", 2), (16.1f, "NormalCoins(Clone)", "TipCoins(Clone)", 0) })
+        {
+            var (spot, key) = WaitForDishOrder();
+            paid += Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)").GetComponent<GetFood2>().coinObj + tip;
+            Cook(key);
+            Find(spot + "/Npc(Clone)").GetComponent<NpcWaitAndOrder>().NpcWaitTime = waited;
+            Drag("PotStation1/FoodDish", spot + "/Npc(Clone)");
+            Engine.Step();
+            Assert.Null(Find(other));
+            Click(coin);
+            Engine.Run(1);
+            Assert.Equal(paid, manager.coins);
+        }
         Assert.Equal(2, manager.TipCoins);
-
-        (spot, key) = WaitForDishOrder();
-        float price2 = Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)").GetComponent<GetFood2>().coinObj;
-        Cook(key);
-        Find(spot + "/Npc(Clone)").GetComponent<NpcWaitAndOrder>().NpcWaitTime = 16.1f;
-        Drag("PotStation1/FoodDish", spot + "/Npc(Clone)");
-        Engine.Step();
-        Assert.Null(Find("TipCoins(Clone)"));
-        Click("NormalCoins(Clone)");
-        Engine.Run(1);
-        Assert.Equal(price + 2 + price2, manager.coins);
         Assert.Equal(2, manager.ServiceNumber);
     }
 
