@@ -15,8 +15,7 @@ public static class HotpotScene
         var ui = Obj("UI", null, 0, 2000);
         var bar = MainScene.TopBar();
         Add<StoreBtn>(bar);
-        foreach (var name in new[] { "Music", "Sound" })
-            Picture("Off", Button(name, bar, name == "Music" ? -800 : -600, 0), tag: name);
+        MainScene.SoundSwitches(bar, 0);
 
         var main = Obj("MainManager", null, 3000, 0);
         EndPanel<GameOverPanelManager2>(main, "GameFail", false);

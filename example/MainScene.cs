@@ -20,10 +20,9 @@ public static class MainScene
         Add<DontDestory>(music);
 
         var ui = Obj("UI", null, 0, 0);
-        var store = Add<StoreBtn>(ui);
+        Add<StoreBtn>(ui);
         Obj("MainUI", ui, 0, 0, "MainUI");
-        foreach (var name in new[] { "Music", "Sound" })
-            Picture("Off", Button(name, ui, name == "Music" ? -800 : -600, 800), tag: name);
+        SoundSwitches(ui, 800);
         Button("AddCoins", ui, -400, 800);
         Button("AddDiamond", ui, -200, 800);
         Translated(Button("Play1", ui, 0, -200), "Play");
@@ -53,6 +52,13 @@ public static class MainScene
         string[] methods = { "click", "click1", "click2", "RemoveAd", "sign", "Restore" };
         for (int i = 0; i < methods.Length; i++) Button(methods[i], fold, 0, -100 * i, links, methods[i]);
 
+    }
+
+    /// <summary>The "Music" and "Sound" buttons, each with its off marker (tagged as the button).</summary>
+    public static void SoundSwitches(GameObject parent, float y)
+    {
+        foreach (var name in new[] { "Music", "Sound" })
+            Picture("Off", Button(name, parent, name == "Music" ? -800 : -600, y), tag: name);
     }
 
     /// <summary>"UI (1)": balances and XP (MainUIData) with music and sound switches (StoreBtn).</summary>
