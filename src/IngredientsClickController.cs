@@ -99,8 +99,9 @@ public class IngredientsClickController : Top {
                 GameObject menubtn1 = (GameObject)Instantiate(Resources.Load("Prefab/UIPrefab/MenuBtn", typeof(GameObject)));
                 menubtn1.transform.SetParent(MainManager.transform, false);
                 // Freezing timeScale stops time-scaled updates and tweens until the menu sets it
-                // back.
+                // back; the pause flag holds the level until GoOn.
                 Time.timeScale = 0;
+                PuaseGame = true;
                 break;
         }
     }

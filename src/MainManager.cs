@@ -136,6 +136,7 @@ public class MainManager : Top {
 
 
         NpcNumber = 0;
+        PuaseGame = false;
 
         // Must run after the ingredient lookups above, since it activates them, and before
         // customNumber is shown and copied below.

@@ -112,6 +112,7 @@ public class MainManager2 : Top {
 		xp = TotalXP;
 		GameLevel = TotalLevel;
 		NpcNumber = 0;
+		PuaseGame = false;
 		MadlevelData();
 		MainCanvas = GameObject.FindGameObjectWithTag ("Finish");
 		GameObject StartPos = GameObject.FindGameObjectWithTag
@@ -290,13 +291,9 @@ public class MainManager2 : Top {
 		if (coinsLineImage.fillAmount <= 1)
 		{
 			coinsLineImage.fillAmount = coins / maxCoins;
-			// Each paid service gives 7 XP and saves it at once, so progress survives quitting
-			// mid-level.
+			// Each paid service gives 7 XP and saves it, after any level-up, so progress survives
+			// quitting mid-level.
 			xp += 7;
-			TotalXP = xp;
-			TotalLevel = GameLevel;
-			PlayerPrefs.SetFloat("xp",TotalXP);
-            PlayerPrefs.SetFloat("level", TotalLevel);
 			xpLine.GetComponent<Image>().fillAmount = xp / nowLevelXp;
 			if (xpLine.GetComponent<Image>().fillAmount < 1)
 			{
@@ -318,6 +315,10 @@ public class MainManager2 : Top {
 				xpLevel.GetComponent<Text>().text = "" + GameLevel;
 				
 			}
+			TotalXP = xp;
+			TotalLevel = GameLevel;
+			PlayerPrefs.SetFloat("xp",TotalXP);
+            PlayerPrefs.SetFloat("level", TotalLevel);
 		}
 		// Cleared only after the delay, so a second normal serve within 0.35 seconds is paid
 		// through the same still-set flag.

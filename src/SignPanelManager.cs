@@ -12,7 +12,8 @@ public class SignPanelManager : Top
     private int nowday;
     private int yesterday;
     private int lastHour;
-    private int isGet = 0;
+    // Nothing can be claimed until GetTime has read the day and the saved claim.
+    private int isGet = 1;
     //影响解锁ui状态的变量
     private int signTimes = 1;
     public GameObject[] signPanel;

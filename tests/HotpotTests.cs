@@ -117,8 +117,10 @@ public class HotpotTests : GameTest
             manager.CoinsManager(10);
             Engine.Run(0.5f);
             Assert.Equal(expected, TextOf("XpNumber/xpNumber"));
+            Assert.Equal(expected, PlayerPrefs.GetFloat("xp") + "/100");
         }
         Assert.Equal("2", TextOf("XpNumber/xpLevel"));
+        Assert.Equal(2, PlayerPrefs.GetFloat("level"));
         Assert.NotNull(Find("MainManager/LevelUpPanel(Clone)"));
     }
 

@@ -41,10 +41,34 @@ public class MenuTests : GameTest
             Click("MenuBtn(Clone)/" + button);
             Assert.Equal(scene, Engine.currentScene);
         }
+    }
+
+    [Fact]
+    public void ClassicMenuHoldsTheLevelUntilGoOn()
+    {
         Host.Load("Level 2");
-        Engine.Click(Find("Ingredients/Menu"));
+        RunUntil(() => Find("Npc(Clone)")?.GetComponent<NpcWaitAndOrder>() != null, 15, "a customer orders");
+        var customer = Find("Npc(Clone)").GetComponent<NpcWaitAndOrder>();
+        Click("Ingredients/Menu");
         Assert.NotNull(Find("MainManager/MenuBtn(Clone)"));
-        Assert.Equal(0, Time.timeScale);
+        float waited = customer.NpcWaitTime;
+        Engine.Run(2);
+        Assert.Equal(waited, customer.NpcWaitTime);
+        Click("MenuBtn(Clone)/GoOn");
+        Engine.Run(1);
+        Assert.True(customer.NpcWaitTime > waited);
+    }
+
+    [Fact]
+    public void LevelEnteredAfterLeavingThroughTheMenuRuns()
+    {
+        foreach (var (start, menu) in new (System.Action, string)[] { (() => StartHotpot(2), "Menu"), (() => Host.Load("Level 2"), "Ingredients/Menu") })
+        {
+            start();
+            Click(menu);
+            Click("MenuBtn(Clone)/Setting");
+            RunUntil(() => Find("Npc(Clone)")?.GetComponent<NpcWaitAndOrder>() != null, 15, "a customer orders");
+        }
     }
 
     [Fact]

@@ -15,10 +15,15 @@ public class SignInTests : GameTest, IDisposable
 
     public void Dispose() { clock.Stop(); }
 
-    static void Visit(int signTimes, int daysAgo, int claimed)
+    static int Today => DateTime.Now.Day;
+
+    /// <summary>The day before today by the code's rule: day 1 follows 31.</summary>
+    static int DayBefore => Today == 1 ? 31 : Today - 1;
+
+    static void Visit(int signTimes, int lastDay, int claimed)
     {
         PlayerPrefs.SetInt("SignTimes", signTimes);
-        PlayerPrefs.SetInt("LastDay", DateTime.Now.AddDays(-daysAgo).Day);
+        PlayerPrefs.SetInt("LastDay", lastDay);
         PlayerPrefs.SetInt("GetSign", claimed);
         Visit();
     }
@@ -34,7 +39,7 @@ public class SignInTests : GameTest, IDisposable
     {
         Visit();
         Assert.Equal(1, PlayerPrefs.GetInt("SignTimes"));
-        Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("LastDay"));
+        Assert.Equal(Today, PlayerPrefs.GetInt("LastDay"));
         Assert.False(Find("Panel1/Cover").activeSelf);
         Click("GetSign");
         Click("GetSign");
@@ -50,7 +55,7 @@ public class SignInTests : GameTest, IDisposable
     [Fact]
     public void StreakGoesOnDayByDayAndStartsAgainAfterAGapOrDaySeven()
     {
-        Visit(3, 1, 1);
+        Visit(3, DayBefore, 1);
         Assert.Equal(4, PlayerPrefs.GetInt("SignTimes"));
         Assert.True(Find("Panel3/Taken").activeSelf);
         Visit();
@@ -58,22 +63,22 @@ public class SignInTests : GameTest, IDisposable
         Assert.Equal(3, PlayerPrefs.GetFloat("Diamond"));
         Assert.True(Find("Panel4/Unlock").activeSelf);
 
-        int today = DateTime.Now.Day;
-        PlayerPrefs.SetInt("SignTimes", 5);
-        PlayerPrefs.SetInt("LastDay", today > 2 ? today - 2 : today + 2);
-        Visit();
+        // A gap: none of today, the day before or a roll-over (30 or 31 before 1, 31 before 2).
+        Visit(5, Today > 2 ? Today - 2 : Today + 2, 1);
         Assert.Equal(1, PlayerPrefs.GetInt("SignTimes"));
         Assert.Equal(0, PlayerPrefs.GetInt("GetSign"));
 
-        Visit(7, 1, 1);
+        Visit(7, DayBefore, 1);
         Assert.Equal(1, PlayerPrefs.GetInt("SignTimes"));
     }
 
     [Fact]
-    public void WithoutTheClockNothingIsSavedAndTheGameGoesOn()
+    public void WithoutTheClockNothingIsGivenOrSavedAndTheGameGoesOn()
     {
         clock.Stop();
         Visit();
+        Click("GetSign");
+        Assert.Equal(0, PlayerPrefs.GetFloat("TotalCoins"));
         Assert.False(PlayerPrefs.HasKey("SignTimes"));
         Assert.Contains(Engine.Errors, e => e.StartsWith("Exception in SignPanelManager"));
         Click("Play1");
