@@ -92,14 +92,10 @@ public static class ClassicScene
     static void Tutorial(GameObject main)
     {
         var panel = Obj("TutorialPanel", main, 0, -10);
-        GameObject button1 = null;
-        foreach (var name in new[] { "Button1", "Close", "Button" })
-        {
-            var b = Button(name, panel, name.Length, 0);
-            b.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<TEST>(b), "click");
-            button1 = button1 ?? b;
-        }
+        var button1 = TestButton("Button1", panel);
+        TestButton("Close", panel);
         var test = Obj("Test", button1, 0, 0, active: false);
+        TestButton("Button", test);
         Add<TestManager>(test);
         var finger = Obj("Finger", test, 0, 5);
         Add<FingerClick>(finger);
@@ -121,6 +117,14 @@ public static class ClassicScene
         var tray = Add<ChildName>(Obj("Tray", test, 9, 6));
         tray.finger = finger;
         tray.coal = coal;
+    }
+
+    /// <summary>A tutorial button whose click calls its TEST.</summary>
+    static GameObject TestButton(string name, GameObject parent)
+    {
+        var b = Button(name, parent, name.Length, 0);
+        b.GetComponent<UnityEngine.UI.Button>().onClick.AddPersistentListener(Add<TEST>(b), "click");
+        return b;
     }
 
     static GameObject Find(GameObject parent, string path) { return parent.transform.Find(path).gameObject; }

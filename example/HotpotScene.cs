@@ -2,9 +2,10 @@ using UnityEngine;
 using static Build;
 
 /// <summary>
-/// Scene "0", the hotpot kitchen every hotpot level uses. Customers stand at y 600 and above; the
-/// kitchen lies below y 0. Scripts start in the order built: the manager first (it seeds a first
-/// run's saved upgrades), the upgrade panel before the drinks machine, whose tier it sets.
+/// Scene "0", the hotpot kitchen every hotpot level uses. Customers stand at y 350 and above; the
+/// kitchen lies below y 0, its pots above the plate slots so that a new plate's flight up from the
+/// "Plate" button crosses no pot or trash. Scripts start in the order built: the manager first (it
+/// seeds a first run's saved upgrades), the upgrade panel before the drinks machine, whose tier it sets.
 /// </summary>
 public static class HotpotScene
 {
@@ -60,7 +61,7 @@ public static class HotpotScene
         for (int i = 0; i < bottles.Length; i++) Obj(bottles[i], coal, i * 150 - 400, 200);
 
         var ice = Obj("IceMachine", null, -1200, -1300);
-        Add<IceAni>(ice);
+        Add<UnityEngine.UI.Button>(ice).onClick.AddPersistentListener(Add<IceAni>(ice), "StartIce");
         Add<DG.Tweening.DOTweenAnimation>(Obj("1", ice, -50, 0));
         Add<DG.Tweening.DOTweenAnimation>(Obj("2", ice, 50, 0));
 
@@ -71,6 +72,7 @@ public static class HotpotScene
 
         var bake = Obj("BakePosition", null, 2000, -1300, "BakePosition");
         var oven = Obj("BakePosition11", bake);
+        Collider(oven);
         Add<OpenBakeDoor>(oven);
         Obj("Open", oven, active: false);
         Obj("Close", oven);
@@ -114,7 +116,7 @@ public static class HotpotScene
     static GameObject PotStation(int i)
     {
         bool locked = i > 0;
-        var station = Picture("PotStation" + (i + 1), null, i * 400 - 400, -900, locked ? "Food/huoguo1(2)" : "Food/huoguo1");
+        var station = Picture("PotStation" + (i + 1), null, i * 400 - 400, -200, locked ? "Food/huoguo1(2)" : "Food/huoguo1");
         Add<AutoDishManager>(station, !locked);
         Obj("CookPositon", station);
         var pot = Obj("Pot", station, 0, 0);

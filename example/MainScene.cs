@@ -70,8 +70,8 @@ public static class MainScene
         Label("Text", Obj("CoinsNumber", bar, 0, 0), "", 0, 0, "UpdateCoins");
         var xp = Obj("XpNumber", bar, -300, 0);
         Picture("xpLine", xp);
-        Label("xpNumber", xp);
-        Label("xpLevel", xp);
+        Label("xpNumber", xp, "0/50");
+        Label("xpLevel", xp, "1");
         return bar;
     }
 }

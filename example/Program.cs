@@ -15,8 +15,8 @@ public static class Host
     {
         MadLevel.levels.Clear();
         Level("Main", "Main", "", "", MadLevel.Type.Other);
-        Level("LevelSelect", "LevelSelect", "", "", MadLevel.Type.Other);
         Level("0", "0", "2", "", MadLevel.Type.Level);
+        Level("LevelSelect", "LevelSelect", "", "", MadLevel.Type.Other);
         for (int i = 1; i <= 40; i++) Level("Level " + i, "Level", "1", "" + i, MadLevel.Type.Level);
         Engine.RegisterScene("Main", MainScene.Build);
         Engine.RegisterScene("LevelSelect", LevelSelectScene.Build);

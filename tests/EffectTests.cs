@@ -126,16 +126,12 @@ public class EffectTests : GameTest
     public void BakeDoorOpensWhileTouchedAndOnCall()
     {
         StartHotpot(2);
-        var oven = Find("BakePosition11");
-        oven.AddComponent<BoxCollider2D>();
-        var door = oven.GetComponent<OpenBakeDoor>();
-        var pizza = new GameObject("Pizza");
-        pizza.AddComponent<BoxCollider2D>();
-        pizza.transform.position = oven.transform.position;
-        Engine.Step();
+        var door = Find("BakePosition11").GetComponent<OpenBakeDoor>();
+        Click("Plate");
+        Engine.Run(0.5f);
+        Engine.Drag(Find("Plate1"), Find("BakePosition11").transform.position);
         Assert.True(Find("BakePosition11/Open").activeSelf);
-        pizza.transform.position = oven.transform.position + new Vector3(500, 0, 0);
-        Engine.Step();
+        Engine.Run(1);
         Assert.True(Find("BakePosition11/Close").activeSelf);
         door.Open();
         Assert.True(Find("BakePosition11/Open").activeSelf && !Find("BakePosition11/Close").activeSelf);

@@ -43,7 +43,11 @@ public abstract class GameTest
         Engine.Step();
     }
 
-    protected static void Drag(string path, string target) { Engine.Drag(Find(path), Find(target).transform.position); }
+    protected static void Drag(string path, string target)
+    {
+        Engine.Drag(Find(path), Find(target).transform.position);
+        Engine.Step();
+    }
 
     /// <summary>Runs frames until the condition holds; fails after the given game seconds.</summary>
     protected static void RunUntil(Func<bool> condition, float seconds, string what)

@@ -13,6 +13,9 @@ public class HotpotTests : GameTest
         Click("a2");
         Click("a1");
         Engine.Run(0.5f);
+        Drag("Plate1", "PeopleNumber");
+        Engine.Run(1);
+        Assert.NotNull(Find("Plate1/Plate(Clone)"));
         Drag("Plate1", "PotStation1/Pot");
         Engine.Run(1);
         Assert.Null(Find("Plate(Clone)"));

@@ -15,6 +15,7 @@ public class MainScreenTests : GameTest
         Assert.Equal(5, PlayerPrefs.GetInt("PlayTimes"));
         Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("NowDay"));
         Assert.Equal("5", TextOf("PlayTimes"));
+        Assert.Equal("0/50", TextOf("XpNumber/xpNumber"));
 
         PlayerPrefs.SetInt("PlayTimes", 2);
         PlayerPrefs.SetString("SaveIcePowderLevel", "SaveIcePowderLevel2");

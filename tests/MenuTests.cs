@@ -95,6 +95,8 @@ public class MenuTests : GameTest
         Click("GameSuccess/next");
         Assert.Equal("0", MadLevel.currentLevelName);
         Assert.True(Find("GameSuccess").activeSelf);
+        Click("GameSuccess/Upgrade");
+        Assert.Equal("LevelSelect", MadLevel.currentLevelName);
     }
 
     [Fact]

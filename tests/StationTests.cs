@@ -55,6 +55,8 @@ public class StationTests : GameTest
         Engine.Step();
         Assert.Null(Find("MainManager/Ice"));
         Assert.Null(Find(spot + "/Npc(Clone)/LastImage/DishOrder(Clone)/Order/Ice"));
+        Click("IceMachine");
+        RunUntil(() => Find("MainManager/Ice") != null, 6, "the next ice slides out");
     }
 
     [Fact]
@@ -75,6 +77,7 @@ public class StationTests : GameTest
         Click("JuiceMachine/Juice(Clone)");
         Engine.Run(0.7f);
         Assert.True(juice == null);
+        Assert.True(Find("TrashPosition").transform.Find("Close").gameObject.activeSelf);
         Assert.Equal(7, manager.coins);
         Click("JuiceMachine");
         Engine.Run(0.1f);

@@ -65,6 +65,9 @@ public class TutorialTests : GameTest
         Assert.False(Find("Test/NpcTest").activeSelf);
         Click("Test/TipCoins");
         Assert.NotNull(Find("Test/Complate(Clone)"));
+        Click("Test/Button");
+        Assert.Null(Find("Button1"));
+        Assert.NotNull(Find("MainManager"));
     }
 
     [Fact]

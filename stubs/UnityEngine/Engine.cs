@@ -186,7 +186,11 @@ namespace UnityEngine
 
         internal static void Send(MonoBehaviour b, string name, params object[] args)
         {
-            if (b.destroyed) return;
+            if (!b.destroyed) Call(b, name, args);
+        }
+
+        static void Call(MonoBehaviour b, string name, object[] args)
+        {
             var m = Message(b.GetType(), name);
             if (m == null) return;
             try
@@ -332,15 +336,15 @@ namespace UnityEngine
                     if (colliders[i].Overlaps(colliders[j])) now.Add((colliders[i], colliders[j]));
             foreach (var p in now.ToList())
                 Trigger(p, contacts.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
-            foreach (var p in contacts.Where(p => !now.Contains(p)).ToList())
-                if (!p.Item1.destroyed && !p.Item2.destroyed) Trigger(p, "OnTriggerExit2D");
+            // An overlap also ends when a side is destroyed, disabled or deactivated; both sides hear it.
+            foreach (var p in contacts.Where(p => !now.Contains(p)).ToList()) Trigger(p, "OnTriggerExit2D");
             contacts = now;
         }
 
         static void Trigger((Collider2D a, Collider2D b) p, string message)
         {
-            foreach (var mb in p.a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(mb, message, p.b);
-            foreach (var mb in p.b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(mb, message, p.a);
+            foreach (var mb in p.a.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(mb, message, new object[] { p.b });
+            foreach (var mb in p.b.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(mb, message, new object[] { p.a });
         }
 
         // ---- input ---------------------------------------------------------------------------
@@ -378,7 +382,8 @@ namespace UnityEngine
             }
             Pointer<IPointerUpHandler>(g, h => h.OnPointerUp(data));
             Pointer<IEndDragHandler>(g, h => h.OnEndDrag(data));
-            Step();
+            // The release ends its frame, as shown; what it sets off moves from the next frame.
+            EndFrame();
         }
 
         static void Pointer<T>(GameObject g, Action<T> call)
