@@ -75,8 +75,8 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
             transform.GetChild(i).DOScale(new Vector3(0.3f, 0.3f, 0.3f), 0.5f);
         }
         yield return new WaitForSeconds(0.5f);
-        // Each ingredient's first child is moved into an empty dish slot at zero offset and full
-        // scale, given BakeAndChangeRotation, and hidden.
+        // Each ingredient's first child is moved into the first empty dish slot at zero offset and
+        // full scale, given BakeAndChangeRotation, and hidden.
         for (int i = 0; i < transform.childCount; i++)
         {
             if (transform.GetChild(i).childCount != 0)
@@ -91,6 +91,7 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
                         c.transform.localScale = new Vector3(1, 1, 1);
                         c.gameObject.AddComponent<BakeAndChangeRotation>();
                         c.gameObject.SetActive(false);
+                        break;
                     }
                 }
             }

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Timed drink. It cannot be clicked or dragged while cooking. After 7 seconds it becomes draggable
-/// tea.
+/// Timed drink. It cannot be clicked or dragged while cooking. After 7 seconds it becomes tea that
+/// can be dragged to a customer or clicked into the trash.
 /// </summary>
 public class MilkTeaManager : Top {
 	private MilkTeaDrag to1;
@@ -32,7 +32,7 @@ public class MilkTeaManager : Top {
 		time += Time.deltaTime;
 		if (!SoundOpen) {
 			GetComponent<AudioSource> ().enabled = false;
-		} else {
+		} else if (to1.enabled == false) {
 			GetComponent<AudioSource> ().enabled = true;
 		}
 		// Checking to1.enabled makes the switch happen only once, inside the 7 to 25 second
@@ -42,6 +42,7 @@ public class MilkTeaManager : Top {
 			ani.gameObject.SetActive (false);
 			GetComponent<AudioSource> ().enabled = false;
 			to1.enabled = true;
+			canClick = true;
 			if (SoundOpen) {
 				// Plays the done sound only when sound is on.
 				cookOkAui = Instantiate (Resources.Load ("Audio/CookOkAni", typeof(GameObject))) as GameObject;

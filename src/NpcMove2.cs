@@ -132,9 +132,7 @@ public class NpcMove2 : MainManager2
         // Moved to the front so the spot stays occupied before the tween finishes.
         NpcStandPos[i].transform.SetAsFirstSibling();
 
-        // A world position passed as a local target; this works only if the parent and spot share
-        // coordinates.
-        var tw = transform.DOLocalMove(NpcStandPos[i].transform.position, moveTime);
+        var tw = transform.DOMove(NpcStandPos[i].transform.position, moveTime);
         tw.SetEase(Ease.Linear);
 
         transform.SetParent(NpcStandPos[i].transform, true);

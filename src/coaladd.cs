@@ -10,7 +10,7 @@ public class coaladd : Top,
 	IPointerDownHandler,IDragHandler,IPointerUpHandler, IEndDragHandler ,IPointerEnterHandler ,IPointerExitHandler
 	{
 		private RectTransform imgRect;
-		private Vector2 startPos = Vector3.zero;
+		private Vector3 startPos = Vector3.zero;
 		private Vector3 uguiPos;
 		private bool back;
 		private bool canadd;
@@ -51,6 +51,7 @@ public class coaladd : Top,
 		if (gameObject.name == "Coal" && coll.gameObject.name == "Coal" && canadd) {
 			if (SoundOpen) {
 				aui = Instantiate (Resources.Load ("Audio/PutPlate", typeof(GameObject))) as GameObject;
+				Destroy (aui, 1f);
 
 			}
 			// For coal, TestManager sits three parents up. The other items find it on their direct
@@ -64,6 +65,7 @@ public class coaladd : Top,
 		if (gameObject.name == "ReadyBeaf(Clone)" && coll.gameObject.name == "Plate(Clone)"  && canadd) {
 			if (SoundOpen) {
 				aui = Instantiate (Resources.Load ("Audio/PutPlate", typeof(GameObject))) as GameObject;
+				Destroy (aui, 1f);
 
 			}
 			TestManager tm = transform.parent.GetComponent<TestManager> ();
@@ -74,6 +76,7 @@ public class coaladd : Top,
 		if (gameObject.name == "Noodle(Clone)" && coll.gameObject.name == "Noodle"  && canadd) {
 			if (SoundOpen) {
 				aui = Instantiate (Resources.Load ("Audio/PutPlate", typeof(GameObject))) as GameObject;
+				Destroy (aui, 1f);
 
 			}
 			TestManager tm = transform.parent.GetComponent<TestManager> ();

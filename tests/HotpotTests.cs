@@ -22,6 +22,8 @@ public class HotpotTests : GameTest
         Assert.True(Find("PotStation1/Pot/PotAni").activeInHierarchy);
         var dish = Find("PotStation1/FoodDish").GetComponent<DragToCustorms>();
         Assert.Equal("01", dish.FoodName());
+        // Each ingredient takes the first empty slot, once.
+        Assert.Equal(new[] { 1, 1, 0 }, Enumerable.Range(0, 3).Select(i => dish.transform.GetChild(i).childCount));
         Assert.False(dish.enabled);
         Engine.Run(8);
         Assert.True(dish.enabled);

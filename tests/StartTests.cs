@@ -15,8 +15,10 @@ public class StartTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("NowLevel"));
         Assert.Equal("0", Engine.currentScene);
         Assert.Equal("5", TextOf("PeopleNumber/Text"));
-        RunUntil(() => GameObject.FindGameObjectsWithTag("NpcStandPos")
-            .Any(s => s.transform.Find("Npc(Clone)/LastImage")?.childCount == 1), 15, "a customer stands and orders");
+        GameObject spot = null;
+        RunUntil(() => (spot = GameObject.FindGameObjectsWithTag("NpcStandPos")
+            .FirstOrDefault(s => s.transform.Find("Npc(Clone)/LastImage")?.childCount == 1)) != null, 15, "a customer stands and orders");
+        Assert.Equal(spot.transform.position, spot.transform.Find("Npc(Clone)").position);
         Assert.Equal("4", TextOf("PeopleNumber/Text"));
     }
 }

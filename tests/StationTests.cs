@@ -5,15 +5,17 @@ using Xunit;
 public class StationTests : GameTest
 {
     [Fact]
-    public void ReadyMilkTeaServedToATeaOrderPaysSeven()
+    public void ReadyMilkTeaServedToATeaOrderPaysSevenOrClickedGoesToTheTrash()
     {
         var manager = StartHotpot(2);
         Engine.Step();
         var tea = Find("CoalBottleL11/Tea(Clone)");
         Engine.Run(1);
         Assert.False(tea.GetComponent<MilkTeaDrag>().enabled);
+        Assert.True(tea.GetComponent<AudioSource>().enabled);
         Engine.Run(6.5f);
         Assert.True(tea.GetComponent<MilkTeaDrag>().enabled);
+        Assert.False(tea.GetComponent<AudioSource>().enabled);
         Assert.Equal("Tea", tea.GetComponent<Image>().sprite.name);
         var spot = WaitForOrder(o => o.Find("Tea") != null);
         Drag("CoalBottleL11/Tea(Clone)", spot + "/Npc(Clone)");
@@ -23,6 +25,18 @@ public class StationTests : GameTest
         Click(Find("NormalCoins(Clone)") != null ? "NormalCoins(Clone)" : "TipCoins(Clone)");
         Engine.Run(1);
         Assert.Equal(7 + manager.TipCoins, manager.coins);
+
+        // The next tea can't be thrown away while it brews; once ready a click sends it to the trash for 5.
+        tea = Find("CoalBottleL11/Tea(Clone)");
+        Click("CoalBottleL11/Tea(Clone)");
+        Engine.Run(1);
+        Assert.True(tea != null);
+        RunUntil(() => tea.GetComponent<MilkTeaDrag>().enabled, 10, "the next tea is ready");
+        float coins = manager.coins;
+        Click("CoalBottleL11/Tea(Clone)");
+        Engine.Run(0.7f);
+        Assert.True(tea == null);
+        Assert.Equal(coins - 5, manager.coins);
     }
 
     [Fact]
