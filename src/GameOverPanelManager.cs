@@ -52,9 +52,9 @@ public class GameOverPanelManager : Top {
         transform.Find("Current Balance Number").GetComponent<Text>().text = "" + TotalCoins;
         transform.Find("Earn/Text").GetComponent<Text>().text = "" + Earn;
         transform.Find("Tips/Text").GetComponent<Text>().text = "" + Tips;
-        // The thresholds are strict, so coins equal to minCoins earn no star; each star is checked
-        // on its own, not only after the previous one.
-        if (CurrentCoins >MainData.minCoins)
+        // Coins equal to minCoins win the level and earn the first star; the other thresholds are
+        // strict. Each star is checked on its own, not only after the previous one.
+        if (CurrentCoins >=MainData.minCoins)
         {
             s1 = true;
             transform.Find("star1/star11").gameObject.SetActive(true);

@@ -43,31 +43,33 @@ public class GameOverPanelManager2 : Top
         int x = PlayerPrefs.GetInt("NowLevel");
         int z = PlayerPrefs.GetInt("NowLevel") + 1;
 
-        // Reaching minCoins unlocks the next level by writing -1 to its key.
+        // Reaching minCoins unlocks the next level by writing -1 to its key, unless that level
+        // already holds stars.
         if (CurrentCoins < MainData.minCoins)
         {
         }
-        else
+        else if (PlayerPrefs.GetInt("level"+z) < 1)
         {
             PlayerPrefs.SetInt("level"+z, -1);
         }
 
         // The star checks run in rising order, so each passing check overwrites the one before and
-        // the highest reached wins. All three limits are inclusive, as on the coin line. With
-        // 100/200/300 limits, 250 coins stores 2 and lights two stars, and exactly 200 stores 2.
+        // the highest reached wins; a higher record saved before is kept. All three limits are
+        // inclusive, as on the coin line. With 100/200/300 limits, 250 coins stores 2 and lights
+        // two stars, and exactly 200 stores 2.
         if (CurrentCoins >= MainData.minCoins)
         {
-            PlayerPrefs.SetInt("level"+x, 1);
+            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 1));
             transform.Find("star1/star11").gameObject.SetActive(true);
         }
         if (CurrentCoins >= MainData.middleCoins)
         {
-            PlayerPrefs.SetInt("level"+x, 2);
+            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 2));
             transform.Find("star2/star22").gameObject.SetActive(true);
         }
         if (CurrentCoins >= MainData.maxCoins)
         {
-            PlayerPrefs.SetInt("level"+x, 3);
+            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 3));
             print(PlayerPrefs.GetInt("level1"));
             transform.Find("star3/star33").gameObject.SetActive(true);
         }

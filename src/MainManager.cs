@@ -213,7 +213,7 @@ public class MainManager : Top {
             StartCoroutine(WaitEndTime());
             return;
         }
-        else if (GameTime > 600 && faliPanel == false) {
+        else if (GameTime > 600 && faliPanel == false && successPanel == false) {
             fail = true;
         }
 
@@ -353,6 +353,7 @@ public class MainManager : Top {
             NormalCoins += UpCoins;
             StartCoroutine(AddCoinsNumber(UpCoins));
             coins += UpCoins;
+            NormalAddCoins = false;
 
         }
         // A tip adds 2 coins on top of the price, e.g. type 2 gives 8 + 2 = 10.
@@ -401,15 +402,14 @@ public class MainManager : Top {
             }
         }
 
-        // Resets the flag only after the delay, so an order served during that delay is paid twice
-        // by the normal branch.
         NormalAddCoins = false;
         CoinsLine.GetComponentInChildren<Text>().text = string.Empty + coins;
 
 
 
-        // Stars use a strict greater-than, so reaching a goal exactly does not earn its star.
-        if (coins > minCoins)
+        // The first star is lit from the goal itself, as the level is won there; the others use a
+        // strict greater-than.
+        if (coins >= minCoins)
         {
             star1.sprite = Resources.Load("Upgrade/Gold", typeof(Sprite)) as Sprite;
         }
@@ -571,7 +571,7 @@ public class MainManager : Top {
     //获得奖励
     void EarnStar(string name)
     {
-        MadLevelManager.MadLevelProfile.SetLevelBoolean(MadLevel.currentLevelName, name, false);
+        MadLevelManager.MadLevelProfile.SetLevelBoolean(MadLevel.currentLevelName, name, true);
     }
 
     void EarnMedal(string name)

@@ -190,9 +190,9 @@ public class MainManager2 : Top {
 		}
 
 		
-		// The level fails after 600 seconds of unpaused play; faliPanel keeps the failure panel
-		// from being raised again.
-		if (GameTime > 10 * 60 && !faliPanel) 
+		// The level fails after 600 seconds of unpaused play unless it has already been won;
+		// faliPanel keeps the failure panel from being raised again.
+		if (GameTime > 10 * 60 && !faliPanel && !successPanel) 
 		{
 			fail = true;
 		}
@@ -235,8 +235,7 @@ public class MainManager2 : Top {
 	}//TrashManager
 
 	/// <summary>
-	/// Both flags are checked independently, so if both are set one service adds the coins twice
-	/// and counts two services.
+	/// Each flag is cleared as soon as it is paid, so one service is paid and counted once.
 	/// </summary>
 	public void CoinsManager(int j) 
 	{
@@ -255,6 +254,7 @@ public class MainManager2 : Top {
 			NormalCoins = NormalCoins + UpCoins;
 			StartCoroutine(AddCoinsNumber(UpCoins));
 			coins = coins + UpCoins;
+			NormalAddCoins = false;
 		}
 		if (TipAddCoins == true)
 		{
@@ -284,7 +284,7 @@ public class MainManager2 : Top {
 		ACN.transform.position = AddCoinsNumberPos.transform.position - new Vector3(0,0.5f,0);
 		//播放增加金额声音
 		GameObject addCoinAud = Instantiate(Resources.Load("Audio/AddCoinAud", typeof(GameObject))) as GameObject;
-        ACN.transform.DOLocalMove(AddCoinsNumberPos.transform.position, 2);
+        ACN.transform.DOMove(AddCoinsNumberPos.transform.position, 2);
 		Destroy(ACN, 1.5f);
 
 		//经验条给予
@@ -320,8 +320,6 @@ public class MainManager2 : Top {
 			PlayerPrefs.SetFloat("xp",TotalXP);
             PlayerPrefs.SetFloat("level", TotalLevel);
 		}
-		// Cleared only after the delay, so a second normal serve within 0.35 seconds is paid
-		// through the same still-set flag.
 		NormalAddCoins = false;
 		CoinsLine.GetComponentInChildren<Text>().text = "" + coins;
 

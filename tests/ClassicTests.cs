@@ -34,12 +34,16 @@ public class ClassicTests : GameTest
         RunUntil(() => GameObject.FindGameObjectsWithTag("NpcStandPos")
             .Any(s => s.transform.Find("Npc(Clone)/LastImage")?.childCount == 1), 15, "a customer walks to a stand spot and orders");
         Assert.Equal("8", TextOf("PeopleNumber/Text"));
+        // A tip collected within the 0.35 s of a normal payout is paid and counted once.
+        PlaceCoin("NormalCoins(Clone)", 2);
         PlaceCoin("TipCoins(Clone)", 5);
+        Click("NormalCoins(Clone)");
         Click("TipCoins(Clone)");
         Engine.Run(1);
-        Assert.Equal(28 + 2, manager.coins);
-        Assert.Equal("30", TextOf("CoinsLine/Text"));
-        Assert.Equal("7/48", TextOf("XpNumber/xpNumber"));
+        Assert.Equal(8 + 28 + 2, manager.coins);
+        Assert.Equal(2, manager.ServiceNumber);
+        Assert.Equal("38", TextOf("CoinsLine/Text"));
+        Assert.Equal("14/48", TextOf("XpNumber/xpNumber"));
         Assert.Null(Find("TipCoins(Clone)"));
     }
 
@@ -130,9 +134,12 @@ public class ClassicTests : GameTest
         Engine.Run(3.5f);
         int playTimes = Top.PlayTimes;
         manager.coins = manager.middleCoins + 1;
+        // Won two seconds before the time limit: the end wait runs past it.
+        SetGameTime(manager, 598);
         MainManager.NpcNumber = (int)manager.WillServiceNumber;
         Engine.Run(3.1f);
         Assert.True(Find("MainManager/GameSuccess").activeSelf);
+        Assert.False(Find("MainManager/GameFail").activeSelf);
         Engine.Step();
         Assert.Equal(playTimes + 1, PlayerPrefs.GetInt("PlayTimes"));
         Assert.Equal(manager.coins, PlayerPrefs.GetFloat("TotalCoins"));
@@ -148,8 +155,7 @@ public class ClassicTests : GameTest
         Assert.False(MadLevelProfile.IsCompleted("Level 4"));
 
         manager = StartClassic(5);
-        typeof(MainManager).GetField("GameTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(manager, 599.5f);
+        SetGameTime(manager, 599.5f);
         Engine.Run(1);
         Assert.True(Find("MainManager/GameFail").activeSelf);
     }

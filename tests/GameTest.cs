@@ -56,6 +56,13 @@ public abstract class GameTest
         Assert.True(condition(), what);
     }
 
+    /// <summary>Sets a kitchen manager's private play time in seconds.</summary>
+    protected static void SetGameTime(object manager, float seconds)
+    {
+        manager.GetType().GetField("GameTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(manager, seconds);
+    }
+
     /// <summary>Starts hotpot level N (scene "0") the way the level select does.</summary>
     protected static MainManager2 StartHotpot(int level)
     {

@@ -89,6 +89,14 @@ public class HotpotTests : GameTest
         }
         Assert.Equal(2, manager.TipCoins);
         Assert.Equal(2, manager.ServiceNumber);
+
+        // A tip paid within the 0.35 s of a normal payout is paid and counted once.
+        MainManager2.NormalAddCoins = true;
+        manager.CoinsManager(10);
+        MainManager2.TipAddCoins = true;
+        manager.CoinsManager(10);
+        Assert.Equal(paid + 10 + 12, manager.coins);
+        Assert.Equal(4, manager.ServiceNumber);
     }
 
     [Fact]
@@ -136,9 +144,12 @@ public class HotpotTests : GameTest
         int ads = admobdemo.shown;
         PlayerPrefs.SetFloat("TotalCoins", 100);
         manager.coins = manager.middleCoins;
+        // Won two seconds before the time limit: the end wait runs past it.
+        SetGameTime(manager, 598);
         MainManager2.NpcNumber = manager.WillServiceNumber;
         Engine.Run(3.1f);
         Assert.True(Find("MainManager/GameSuccess").activeSelf);
+        Assert.False(Find("MainManager/GameFail").activeSelf);
         Assert.Equal(100 + manager.middleCoins, PlayerPrefs.GetFloat("TotalCoins"));
         Assert.Equal("6", TextOf("NotService/Text1"));
         Assert.Equal(2, PlayerPrefs.GetInt("level2"));
@@ -154,6 +165,16 @@ public class HotpotTests : GameTest
         Assert.True(Find("MainManager/GameFail").activeSelf);
         Assert.False(Find("MainManager/GameSuccess").activeSelf);
         Assert.Equal(ads + 2, admobdemo.shown);
+
+        // Replaying level 2 for one star keeps its three saved stars and level 3's two.
+        PlayerPrefs.SetInt("level1", 3);
+        manager = StartHotpot(2);
+        manager.coins = manager.minCoins;
+        MainManager2.NpcNumber = manager.WillServiceNumber;
+        Engine.Run(3.1f);
+        Assert.True(Find("MainManager/GameSuccess").activeSelf);
+        Assert.Equal(3, PlayerPrefs.GetInt("level1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("level2"));
     }
 
     [Fact]
@@ -171,8 +192,7 @@ public class HotpotTests : GameTest
         Engine.Run(4);
         Assert.True(customer == null);
 
-        typeof(MainManager2).GetField("GameTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(manager, 599.5f);
+        SetGameTime(manager, 599.5f);
         Engine.Run(1);
         Assert.True(Find("MainManager/GameFail").activeSelf);
         Assert.True(PlayerPrefs.HasKey("xp"));
