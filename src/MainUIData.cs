@@ -96,9 +96,9 @@ public class MainUIData : Top
             {
                 Top.TotalXP = PlayerPrefs.GetFloat("xp");
                 Top.TotalLevel = PlayerPrefs.GetFloat("level");
-                // The same need as Start, 15*L*L + 5*L + 30; the fill bar is not updated on this
-                // path.
+                // The same need and bar as Start, 15*L*L + 5*L + 30.
                 nowLevelXp = 15 * Top.TotalLevel * Top.TotalLevel + 5 * Top.TotalLevel + 30;
+                XpNumber.Find("xpLine").GetComponent<Image>().fillAmount = Top.TotalXP / nowLevelXp;
                 XpNumber.Find("xpNumber").GetComponent<Text>().text = Top.TotalXP + "/" + nowLevelXp;
                 XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel * 1.0f;
             }

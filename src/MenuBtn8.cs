@@ -292,10 +292,9 @@ public class MenuBtn8 : Top
 				Destroy (PlatePosition.transform.Find ("Plate6/Lock").gameObject);
 			}
 		}
-		else
+		if (SaveBakeTable == "SaveBakeTable6")
 		{
-			// Any other stored value, including level 1 or an empty string, only shows the "Yes"
-			// sprite.
+			// The last level, 6, shows the "Yes" sprite, as every upgrade does at its last level.
 			WillUp.sprite = Resources.Load ("Upgrade/Yes", typeof(Sprite)) as Sprite;
 			WillUp.SetNativeSize ();
 		}
@@ -908,7 +907,9 @@ public class MenuBtn8 : Top
 		}
 		MainUIData _MainUIData1 = ui1.GetComponent<MainUIData> ();
 		_MainUIData1.UpdateUI = true;
-		WillUp.SetNativeSize ();
+		// Only the upgrade panel has the picture.
+		if(WillUp!=null)
+			WillUp.SetNativeSize ();
 	}
 
 	/// <summary>

@@ -26,6 +26,12 @@ public class SignPanelManager : Top
         yield return www;
 
         print(www.text);
+        // Without an answer there is no day to read: nothing can be claimed and the panels stay
+        // as they are.
+        if (string.IsNullOrEmpty(www.text))
+        {
+            yield break;
+        }
 
         string timeStr = www.text.Substring(2);
         DateTime time = DateTime.MinValue;

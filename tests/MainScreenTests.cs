@@ -53,10 +53,12 @@ public class MainScreenTests : GameTest
         Assert.Equal("35/50", TextOf("xpNumber"));
         Assert.Equal(0.7f, Find("xpLine").GetComponent<Image>().fillAmount, 3);
         PlayerPrefs.SetFloat("TotalCoins", 90);
+        PlayerPrefs.SetFloat("xp", 40);
         var bar = Find("UI (1)").GetComponent<MainUIData>();
         bar.UpdateUI = true;
         Engine.Step();
-        Assert.Equal("35/50", TextOf("xpNumber"));
+        Assert.Equal("40/50", TextOf("xpNumber"));
+        Assert.Equal(0.8f, Find("xpLine").GetComponent<Image>().fillAmount, 3);
         Assert.Equal("90", TextOf("CoinsNumber/Text"));
         Assert.False(bar.UpdateUI);
     }

@@ -80,7 +80,7 @@ public class SignInTests : GameTest, IDisposable
         Click("GetSign");
         Assert.Equal(0, PlayerPrefs.GetFloat("TotalCoins"));
         Assert.False(PlayerPrefs.HasKey("SignTimes"));
-        Assert.Contains(Engine.Errors, e => e.StartsWith("Exception in SignPanelManager"));
+        Assert.DoesNotContain(Engine.Errors, e => e.StartsWith("Exception in SignPanelManager"));
         Click("Play1");
         Assert.Equal("LevelSelect", Engine.currentScene);
     }
