@@ -158,7 +158,7 @@ public class MainManager : Top {
         NormalTimes = 0;
         CoinsLine = GameObject.FindGameObjectWithTag("CoinsLine");
         coinsLineImage = CoinsLine.GetComponent<Image>();
-        CoinsLine.GetComponentInChildren<Text>().text = string.Empty + coins;
+        CoinsLine.GetComponentInChildren<Text>().text = "" + coins;
 
         star1 = CoinsLine.transform.Find("star1").GetComponent<Image>();
         star2 = CoinsLine.transform.Find("star2").GetComponent<Image>();
@@ -170,7 +170,7 @@ public class MainManager : Top {
         xpNumber = XPLineManager.transform.Find("xpNumber");
         xpLevel = XPLineManager.transform.Find("xpLevel");
         xpNumber.GetComponent<Text>().text = xp + "/" + xpFirstLevelTotalXP * GameLevel * 1.2f;
-        xpLevel.GetComponent<Text>().text = string.Empty + GameLevel;
+        xpLevel.GetComponent<Text>().text = "" + GameLevel;
         xpLine.GetComponent<Image>().fillAmount = xp / (xpFirstLevelTotalXP * GameLevel * 1.2f);
 
 
@@ -178,7 +178,7 @@ public class MainManager : Top {
 
         StartCoroutine(WaitEveryTime());
         NpcNowNumber = GameObject.Find("PeopleNumber").GetComponentInChildren<Text>();
-        NpcNowNumber.text = string.Empty + customNumber;
+        NpcNowNumber.text = "" + customNumber;
 
         // The level is won when NpcNumber reaches this count, so it must be captured before
         // customers decrement customNumber.
@@ -246,7 +246,7 @@ public class MainManager : Top {
         }
         else
         {
-            CoinsLine.GetComponentInChildren<Text>().text = string.Empty + coins;
+            CoinsLine.GetComponentInChildren<Text>().text = "" + coins;
         }
     }
 
@@ -398,12 +398,12 @@ public class MainManager : Top {
 
                 xpLine.GetComponent<Image>().fillAmount = xp / (xpFirstLevelTotalXP * GameLevel * 1.2f);
                 xpNumber.GetComponent<Text>().text = xp + "/" + xpFirstLevelTotalXP * GameLevel * 1.2f;
-                xpLevel.GetComponent<Text>().text = string.Empty + GameLevel;
+                xpLevel.GetComponent<Text>().text = "" + GameLevel;
             }
         }
 
         NormalAddCoins = false;
-        CoinsLine.GetComponentInChildren<Text>().text = string.Empty + coins;
+        CoinsLine.GetComponentInChildren<Text>().text = "" + coins;
 
 
 

@@ -224,7 +224,7 @@ public class MainManager2 : Top {
 		if (coins <= 0) 
 		{
 			CoinsLine.GetComponentInChildren<Text>().text = 
-				"" + "0";
+				"0";
 			coins = 0;
 		}
 		else

@@ -87,7 +87,7 @@ public class NpcMove : MainManager {
         if (decCutomNumber)
         {
             MainManager.customNumber--;
-            PeopleNumber.text = string.Empty + MainManager.customNumber;
+            PeopleNumber.text = "" + MainManager.customNumber;
             decCutomNumber = false;
         }
 

@@ -123,7 +123,7 @@ public class NpcMove2 : MainManager2
         if (decCutomNumber)
         {
             MainManager2.customNumber--;
-            PeopleNumber.text = string.Empty + MainManager2.customNumber;
+            PeopleNumber.text = "" + MainManager2.customNumber;
             decCutomNumber = false;
         }
         print(MainManager2.customNumber);
