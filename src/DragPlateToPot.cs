@@ -18,7 +18,7 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
     MainManager2 m2;
     NpcWaitAndOrder nwao1;
     public GameObject otherObj;
-    Vector3 startPos = new Vector3();
+    Vector3 startPos = Vector3.zero;
     public bool throwTrash;
     private GameObject putToPlateAudio;
     private bool dragRight;
@@ -87,8 +87,8 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
                     if (foodDish.GetChild(j).childCount == 0)
                     {
                         c.SetParent(foodDish.GetChild(j), false);
-                        c.transform.localPosition = new Vector3(0, 0, 0);
-                        c.transform.localScale = new Vector3(1, 1, 1);
+                        c.transform.localPosition = Vector3.zero;
+                        c.transform.localScale = Vector3.one;
                         c.gameObject.AddComponent<BakeAndChangeRotation>();
                         c.gameObject.SetActive(false);
                         break;

@@ -162,7 +162,7 @@ public class IngredientsClickController2 : Top {
                         // The plate starts on the Plate button and tweens to the slot centre in
                         // 0.4 seconds.
                         item.transform.position = Ingredients[13].transform.position;
-                        item.transform.DOLocalMove(new Vector3(0f, 0f, 0f), 0.4f);
+                        item.transform.DOLocalMove(Vector3.zero, 0.4f);
                         cPC = item.GetComponent<CountPlateChildren>();
                         if (ClickPlate != null)
                         {
@@ -230,7 +230,7 @@ public class IngredientsClickController2 : Top {
                 t.transform.parent.name = "0";
                 t.name = "0";
                 // Each item tweens from its button to the holder centre in moveSpeed seconds.
-                t.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 if (argumentNum == 1)
                 {
                     // change counts tutorial steps: the new plate sets it to 1, two a1 taps make
@@ -262,7 +262,7 @@ public class IngredientsClickController2 : Top {
                 // In this case position is set before the count goes up, unlike the others; order
                 // does not matter here since the count is only read by the check above.
                 t1.transform.position = Ingredients[4].transform.position;
-                t1.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t1.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 cPC.hasClickCount++;
                 t1.transform.parent.name = "1";
                 t1.name = "1";
@@ -294,7 +294,7 @@ public class IngredientsClickController2 : Top {
                 cPC.hasClickCount++;
                 t2.transform.position = Ingredients[5].transform.position;
                 t2.transform.parent.name = "2";
-                t2.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t2.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 
                 t2.name = "2";
                 break;
@@ -318,7 +318,7 @@ public class IngredientsClickController2 : Top {
                 t3.transform.position = Ingredients[7].transform.position;
                 t3.transform.parent.name = "3";
                 t3.name = "3";
-                t3.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t3.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 break;
             case "b2":
                 if (cPC == null || cPC.hasClickCount >= 6)
@@ -339,7 +339,7 @@ public class IngredientsClickController2 : Top {
                 cPC.hasClickCount++;
                 t4.transform.position = Ingredients[6].transform.position;
                 t4.transform.parent.name = "4";
-                t4.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t4.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 t4.name = "4";
                 break;
             case "b3":
@@ -363,7 +363,7 @@ public class IngredientsClickController2 : Top {
                 // of reach while it is off.
                 t5.transform.position = Ingredients[9].transform.position;
                 t5.transform.parent.name = "5";
-                t5.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t5.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 t5.name = "5";
                 break;
             case "c1":
@@ -386,7 +386,7 @@ public class IngredientsClickController2 : Top {
                 t6.transform.position = Ingredients[12].transform.position;
                 t6.transform.parent.name = "6";
                 t6.name = "6";
-                t6.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t6.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 break;
             case "c2":
                 if (cPC == null || cPC.hasClickCount >= 6)
@@ -408,7 +408,7 @@ public class IngredientsClickController2 : Top {
                 t7.transform.position = Ingredients[11].transform.position;
                 t7.transform.parent.name = "7";
                 t7.name = "7";
-                t7.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t7.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 break;
             case "c3":
                 if (cPC == null || cPC.hasClickCount >= 6)
@@ -430,7 +430,7 @@ public class IngredientsClickController2 : Top {
                 t8.transform.position = Ingredients[10].transform.position;
                 t8.transform.parent.name = "8";
                 t8.name = "8";
-                t8.transform.DOLocalMove(new Vector3(0f, 0f, 0f), moveSpeed);
+                t8.transform.DOLocalMove(Vector3.zero, moveSpeed);
                 break;
         }
     }

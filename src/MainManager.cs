@@ -451,7 +451,7 @@ public class MainManager : Top {
                 StartCoroutine(WaitEveryTime());
                 GameObject clone;
                 clone = Instantiate(Npc[n1]);
-                clone.transform.position = new Vector3(0, 0, 0);
+                clone.transform.position = Vector3.zero;
                 clone.transform.SetParent(NpcAppearPos[ran2].transform, false);
 
             }

@@ -404,7 +404,7 @@ public class MenuBtn8 : Top
 		// and sets UpClick so UpBtn knows what to buy.
 		case "IfBakeBad":
 			Destroy(BtnDisplay);
-			WillUp.transform.localScale = new Vector3(1,1,1);
+			WillUp.transform.localScale = Vector3.one;
 			BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 			BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/IfBakeBad"),false);
 			WillUp.sprite = Resources.Load ("Food/IfBakeBad",typeof(Sprite))as Sprite;
@@ -427,7 +427,7 @@ public class MenuBtn8 : Top
 			UpClick = 1;
 			des();
 			Destroy(BtnDisplay);
-			WillUp.transform.localScale = new Vector3(1,1,1);
+			WillUp.transform.localScale = Vector3.one;
 			// Prices shown for the coffee machine: level 1 to 2 is 6000 coins and 12 diamonds,
 			// level 2 to 3 is 10000 and 16, as UpBtn charges. Any other value counts as maxed.
 			if(SaveColdTea == "SaveColdTea1"){
@@ -486,7 +486,7 @@ public class MenuBtn8 : Top
 			UpClick = 3;
 			des();
 			Destroy(BtnDisplay);
-			WillUp.transform.localScale = new Vector3(1,1,1);
+			WillUp.transform.localScale = Vector3.one;
 			BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 			BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/TableLock"),false);
 			// The diamond text is set to 0 first and then overwritten by each level branch. Only
@@ -521,7 +521,7 @@ public class MenuBtn8 : Top
 		case "IcePowder":
 			print("do");
 			Destroy(BtnDisplay);
-			WillUp.transform.localScale = new Vector3(1,1,1);
+			WillUp.transform.localScale = Vector3.one;
 			BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 			BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/IcePowder"),false);
 			WillUp.sprite = Resources.Load ("HotPot/Ice",typeof(Sprite))as Sprite;
@@ -543,7 +543,7 @@ public class MenuBtn8 : Top
 		case "WramingPot":
 			print("do");
 			Destroy(BtnDisplay);
-			WillUp.transform.localScale = new Vector3(1,1,1);
+			WillUp.transform.localScale = Vector3.one;
 			BtnDisplay = Instantiate(Resources.Load("Upgrade/ClickDisplay",typeof(GameObject)))as GameObject;
 			BtnDisplay.transform.SetParent( transform.Find("UpPanel/Panel/WramingPot"),false);
 			WillUp.sprite = Resources.Load ("Food/Water",typeof(Sprite))as Sprite;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class PlayAni : MonoBehaviour {
 	private RectTransform img;
-	private Vector3 minimg = new Vector3 (1f,1f,1f);
+	private Vector3 minimg = Vector3.one;
 	private Vector3 maximg = new Vector3 (1.7f,1.7f,1f);
 	private bool s;
 	// Use this for initialization

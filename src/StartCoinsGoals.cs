@@ -6,7 +6,7 @@ public class StartCoinsGoals : Top
 
 	Transform CoinsGoal;
 
-	private Vector3 toPos = new Vector3( 0,0,0);
+	private Vector3 toPos = Vector3.zero;
 	private float StayTime;
 	// Use this for initialization
 	void Start ()

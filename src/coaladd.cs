@@ -15,7 +15,7 @@ public class coaladd : Top,
 		private bool back;
 		private bool canadd;
 		private Vector3 imgReduceScale = new Vector3(0.8f, 0.8f, 1);
-		private Vector3 imgNormalScale = new Vector3(1, 1, 1);
+		private Vector3 imgNormalScale = Vector3.one;
 
 		private GameObject aui;
 		// Use this for initialization

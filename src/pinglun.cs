@@ -64,7 +64,7 @@ public void click()
 
     public void sign()
     {
-        signPanel.transform.position =new Vector3(0,0,0);
+        signPanel.transform.position = Vector3.zero;
     }
 
     public void Restore()
@@ -82,16 +82,16 @@ public void click()
     {
         if (clickTimes ==1)
         {
-            transform.DOLocalRotate(new Vector3(0, 0, 0), 0.3f);
+            transform.DOLocalRotate(Vector3.zero, 0.3f);
 
-            ani.transform.DOScale(new Vector3(1, 1, 1), 0.3f);
+            ani.transform.DOScale(Vector3.one, 0.3f);
             clickTimes =0;
         }
         else
         {
             transform.DOLocalRotate(new Vector3(0, 0, 180), 0.3f);
 
-            ani.transform.DOScale(new Vector3(0, 0, 0), 0.3f);
+            ani.transform.DOScale(Vector3.zero, 0.3f);
             clickTimes =1;
         }
     }
