@@ -48,7 +48,7 @@ public class CoalManager : Top
         else
         {
             GameObject trash = GameObject.Find("TrashPosition");
-            var t = transform.DOMove(trash.transform.position, 0.6f);
+            transform.DOMove(trash.transform.position, 0.6f);
             StartCoroutine(Des());
         }
     }

@@ -4,6 +4,6 @@ using DG.Tweening;
 public class DoRotation : MonoBehaviour {
 	void Start () {
 		// Rotates to 30 degrees on Z once over one second; no loop is set.
-		Tweener t = transform.DORotate (new Vector3 (0, 0, 30),1f);
+		transform.DORotate (new Vector3 (0, 0, 30),1f);
 	}
 }

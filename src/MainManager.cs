@@ -234,8 +234,7 @@ public class MainManager : Top {
 
     void TrashManager() {
 
-        GameObject clone;
-        clone = Instantiate(Resources.Load("Prefab/CoinsDown", typeof(GameObject))) as GameObject;
+        GameObject clone = Instantiate(Resources.Load("Prefab/CoinsDown", typeof(GameObject))) as GameObject;
         clone.transform.SetParent(TrashPos.transform, false);
         // Wasted food costs 5 coins; the stored value may go negative while the display stays at
         // "0".
@@ -362,10 +361,9 @@ public class MainManager : Top {
             ServiceNumber++;
             NormalCoins += UpCoins;
             TipCoins += 2;
-            coins += (UpCoins + 2);
+            coins += UpCoins + 2;
             TipAddCoins = false;
-            float addCoinsNum = UpCoins + 2;
-            StartCoroutine(AddCoinsNumber(addCoinsNum));
+            StartCoroutine(AddCoinsNumber(UpCoins + 2));
 
         }
 
@@ -392,8 +390,7 @@ public class MainManager : Top {
                 // Surplus experience is dropped on level-up rather than carried over.
                 xp = 0;
                 GameLevel++;
-                GameObject clone;
-                clone = Instantiate(Resources.Load("Prefab/UIPrefab/LevelUpPanel", typeof(GameObject))) as GameObject;
+                GameObject clone = Instantiate(Resources.Load("Prefab/UIPrefab/LevelUpPanel", typeof(GameObject))) as GameObject;
                 clone.transform.SetParent(Main.transform, false);
 
                 xpLine.GetComponent<Image>().fillAmount = xp / (xpFirstLevelTotalXP * GameLevel * 1.2f);
@@ -449,8 +446,7 @@ public class MainManager : Top {
                 }
 
                 StartCoroutine(WaitEveryTime());
-                GameObject clone;
-                clone = Instantiate(Npc[n1]);
+                GameObject clone = Instantiate(Npc[n1]);
                 clone.transform.position = Vector3.zero;
                 clone.transform.SetParent(NpcAppearPos[ran2].transform, false);
 

@@ -265,8 +265,7 @@ public class MainManager2 : Top {
 			//假设有小费客人获得服务就获得两块钱
 			coins = coins+UpCoins + 2;
 			TipAddCoins = false;
-			float UpCoinsWithTip = UpCoins + 2;
-			StartCoroutine(AddCoinsNumber(UpCoinsWithTip));
+			StartCoroutine(AddCoinsNumber(UpCoins + 2));
 		}
 	}
 
@@ -283,7 +282,7 @@ public class MainManager2 : Top {
 		ACN.transform.SetParent (AddCoinsNumberPos.transform, false);
 		ACN.transform.position = AddCoinsNumberPos.transform.position - new Vector3(0,0.5f,0);
 		//播放增加金额声音
-		GameObject addCoinAud = Instantiate(Resources.Load("Audio/AddCoinAud", typeof(GameObject))) as GameObject;
+		Instantiate(Resources.Load("Audio/AddCoinAud", typeof(GameObject)));
         ACN.transform.DOMove(AddCoinsNumberPos.transform.position, 2);
 		Destroy(ACN, 1.5f);
 

@@ -64,7 +64,7 @@ public class MainUIData : Top
             // bar.
             XpNumber.Find("xpLine").GetComponent<Image>().fillAmount = Top.TotalXP / nowLevelXp;
             XpNumber.Find("xpNumber").GetComponent<Text>().text = Top.TotalXP + "/" + nowLevelXp;
-            XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel * 1.0f;
+            XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel;
         }
         
     }
@@ -100,7 +100,7 @@ public class MainUIData : Top
                 nowLevelXp = 15 * Top.TotalLevel * Top.TotalLevel + 5 * Top.TotalLevel + 30;
                 XpNumber.Find("xpLine").GetComponent<Image>().fillAmount = Top.TotalXP / nowLevelXp;
                 XpNumber.Find("xpNumber").GetComponent<Text>().text = Top.TotalXP + "/" + nowLevelXp;
-                XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel * 1.0f;
+                XpNumber.Find("xpLevel").GetComponent<Text>().text = "" + Top.TotalLevel;
             }
             else
             {

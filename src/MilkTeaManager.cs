@@ -55,7 +55,7 @@ public class MilkTeaManager : Top {
 			return;
 		}
 		GameObject trash = GameObject.Find ("TrashPosition");
-		Tweener t = transform.DOMove (trash.transform.position, 0.6f);
+		transform.DOMove (trash.transform.position, 0.6f);
 		StartCoroutine (Des ());
 	}
 	/// <summary>

@@ -113,8 +113,7 @@ public class NpcMove : MainManager {
                     gameObject.AddComponent<NpcWaitAndOrder>();
                     transform.SetParent(NpcStandPos[i].transform, true);
 
-                    GameObject clone;
-                    clone = Instantiate(Order2[npcOrderType]);
+                    GameObject clone = Instantiate(Order2[npcOrderType]);
                     TimePanel.gameObject.SetActive(true);
                     clone.transform.SetParent(OrderPanelPos, false);
                 }
@@ -135,8 +134,7 @@ public class NpcMove : MainManager {
                     transform.SetParent(NpcStandPos[i].transform, true);
                     TimePanel.gameObject.SetActive(true);
 
-                    GameObject clone;
-                    clone = Instantiate(Order2[npcOrderType]);
+                    GameObject clone = Instantiate(Order2[npcOrderType]);
                     clone.transform.SetParent(OrderPanelPos, false);
 
                 }

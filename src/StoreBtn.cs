@@ -95,7 +95,7 @@ public class StoreBtn : Top
         if (SoundOpen)
         {
             // A click sound is spawned from a prefab; nothing here destroys it.
-            GameObject tmpObj = (GameObject)Instantiate(Resources.Load("Audio/BtnClickAudio", typeof(GameObject)));
+            Instantiate(Resources.Load("Audio/BtnClickAudio", typeof(GameObject)));
         }
         switch (sender.name)
         {
