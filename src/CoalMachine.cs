@@ -13,7 +13,7 @@ public class CoalMachine : MonoBehaviour {
     Transform CoalBottlel31;
     Transform CoalBottlel32;
     Transform CoalBottlel33;
-    int i;
+    int bottleCount;
     // Use this for initialization
     void Start () {
         thisImage = GetComponent<Image>();
@@ -21,18 +21,18 @@ public class CoalMachine : MonoBehaviour {
         // are refilled.
         if (thisImage.sprite.name == "Coal1")
         {
-            i = 1;
+            bottleCount = 1;
             CoalBottlel11 = transform.Find("CoalBottleL11");
         }
         else if (thisImage.sprite.name == "Coal2")
         {
-            i = 2;
+            bottleCount = 2;
             CoalBottlel22 = transform.Find("CoalBottleL22");
             CoalBottlel21 = transform.Find("CoalBottleL21");
         }
         else
         {
-            i = 3;
+            bottleCount = 3;
             CoalBottlel31 = transform.Find("CoalBottleL31");
             CoalBottlel32 = transform.Find("CoalBottleL32");
             CoalBottlel33 = transform.Find("CoalBottleL33");
@@ -44,7 +44,7 @@ public class CoalMachine : MonoBehaviour {
     /// </summary>
     void Update()
     {
-        if (i == 1)
+        if (bottleCount == 1)
         {
             // In tier 1 a missing bottle child is skipped.
             if (CoalBottlel11!= null)
@@ -56,7 +56,7 @@ public class CoalMachine : MonoBehaviour {
                 }
             }
         }
-        if (i == 2)
+        if (bottleCount == 2)
         {
             // Tier 2 needs both CoalBottleL22 and CoalBottleL21 to exist under this object.
             if (CoalBottlel22.transform.childCount== 0)
@@ -70,7 +70,7 @@ public class CoalMachine : MonoBehaviour {
                 coal.transform.SetParent(CoalBottlel21, false);
             }
         }
-        if (i == 3)
+        if (bottleCount == 3)
         {
             // In tier 3 each of the three bottles is null-checked, so any that are missing are
             // skipped.

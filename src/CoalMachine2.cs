@@ -11,7 +11,7 @@ public class CoalMachine2 : MonoBehaviour
     private Transform CoalBottlel31;
     private Transform CoalBottlel32;
     private Transform CoalBottlel33;
-    private int i;
+    private int bottleCount;
 
     /// <summary>
     /// The sprite name decides how many bottles this machine has. "Coal1" has one and "Coal2" has
@@ -22,13 +22,13 @@ public class CoalMachine2 : MonoBehaviour
         thisImage = GetComponent<Image>();
         if (thisImage.sprite.name == "Coal1")
         {
-            i = 1;
+            bottleCount = 1;
             CoalBottlel11 = transform.Find("CoalBottleL11");
             CoalBottlel11.gameObject.AddComponent<AutoCoalManager>();
         }
         else if (thisImage.sprite.name == "Coal2")
         {
-            i = 2;
+            bottleCount = 2;
             CoalBottlel22 = transform.Find("CoalBottleL22");
             CoalBottlel22.gameObject.AddComponent<AutoCoalManager>();
             CoalBottlel21 = transform.Find("CoalBottleL21");
@@ -36,7 +36,7 @@ public class CoalMachine2 : MonoBehaviour
         }
         else
         {
-            i = 3;
+            bottleCount = 3;
             CoalBottlel31 = transform.Find("CoalBottleL31");
             CoalBottlel31.gameObject.AddComponent<AutoCoalManager>();
             CoalBottlel32 = transform.Find("CoalBottleL32");
@@ -53,16 +53,16 @@ public class CoalMachine2 : MonoBehaviour
     /// </summary>
     public void StartCoal()
     {
-        if (i == 1)
+        if (bottleCount == 1)
         {
             transform.Find("CoalBottleL11/Tea(Clone)").GetComponent<MilkTeaManager>().enabled = true;
         }
-        if (i == 2)
+        if (bottleCount == 2)
         {
             transform.Find("CoalBottleL21/Tea(Clone)").GetComponent<MilkTeaManager>().enabled = true;
             transform.Find("CoalBottleL22/Tea(Clone)").GetComponent<MilkTeaManager>().enabled = true;
         }
-        if (i == 3)
+        if (bottleCount == 3)
         {
             transform.Find("CoalBottleL31/Tea(Clone)").GetComponent<MilkTeaManager>().enabled = true;
             transform.Find("CoalBottleL32/Tea(Clone)").GetComponent<MilkTeaManager>().enabled = true;

@@ -5,7 +5,7 @@ using DG.Tweening;
 
 public class CoalManager : Top
 {
-    MilkTeaDrag to1;
+    MilkTeaDrag drag;
     Image img;
     float time;
     Transform ani;
@@ -17,7 +17,7 @@ public class CoalManager : Top
         // Calls Top's Start before this component's own setup.
         base.Start();
         img = GetComponent<Image>();
-        to1 = GetComponent<MilkTeaDrag>();
+        drag = GetComponent<MilkTeaDrag>();
         StartCoroutine(CoalStart());
         startPos = transform.position;
     }
@@ -29,7 +29,7 @@ public class CoalManager : Top
     {
         yield return new WaitForSeconds(30);
         img.sprite = Resources.Load("Food/WaterBad", typeof(Sprite)) as Sprite;
-        to1.enabled = false;
+        drag.enabled = false;
         transform.position = startPos;
         transform.GetComponent<Button>().enabled = true;
     }
@@ -41,7 +41,7 @@ public class CoalManager : Top
     public void ClickBad()
     {
         // Clicks are ignored while dragging is still enabled, which is before the item spoils.
-        if (to1.enabled)
+        if (drag.enabled)
         {
             return;
         }

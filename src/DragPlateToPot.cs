@@ -22,14 +22,14 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
     public bool throwTrash;
     private GameObject putToPlateAudio;
     private bool dragRight;
-    private DragToBake dptp;
+    private DragToBake dragToBake;
 
     void Start()
     {
       imgRect = GetComponent<RectTransform>();
       startPos = transform.localPosition;
       m2 = GameObject.Find("GameManager").GetComponent<MainManager2>();
-      dptp = transform.parent.gameObject.GetComponent<DragToBake>();
+      dragToBake = transform.parent.gameObject.GetComponent<DragToBake>();
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public class DragPlateToPot : Top, IPointerDownHandler, IDragHandler, IPointerUp
     /// </summary>
     void FixedUpdate()
     {
-        if (throwTrash && dptp.canAdd)
+        if (throwTrash && dragToBake.canAdd)
         {
             Destroy(gameObject);
             m2.TrashManager();

@@ -40,17 +40,17 @@ public class GameOverPanelManager2 : Top
         transform.Find("Current Balance Number").GetComponent<Text>().text = "" + TotalCoins;
         transform.Find("Earn/Text").GetComponent<Text>().text = "" + Earn;
         transform.Find("Tips/Text").GetComponent<Text>().text = "" + Tips;
-        int x = PlayerPrefs.GetInt("NowLevel");
-        int z = PlayerPrefs.GetInt("NowLevel") + 1;
+        int level = PlayerPrefs.GetInt("NowLevel");
+        int nextLevel = PlayerPrefs.GetInt("NowLevel") + 1;
 
         // Reaching minCoins unlocks the next level by writing -1 to its key, unless that level
         // already holds stars.
         if (CurrentCoins < MainData.minCoins)
         {
         }
-        else if (PlayerPrefs.GetInt("level"+z) < 1)
+        else if (PlayerPrefs.GetInt("level"+nextLevel) < 1)
         {
-            PlayerPrefs.SetInt("level"+z, -1);
+            PlayerPrefs.SetInt("level"+nextLevel, -1);
         }
 
         // The star checks run in rising order, so each passing check overwrites the one before and
@@ -59,17 +59,17 @@ public class GameOverPanelManager2 : Top
         // two stars, and exactly 200 stores 2.
         if (CurrentCoins >= MainData.minCoins)
         {
-            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 1));
+            PlayerPrefs.SetInt("level"+level, System.Math.Max(PlayerPrefs.GetInt("level"+level), 1));
             transform.Find("star1/star11").gameObject.SetActive(true);
         }
         if (CurrentCoins >= MainData.middleCoins)
         {
-            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 2));
+            PlayerPrefs.SetInt("level"+level, System.Math.Max(PlayerPrefs.GetInt("level"+level), 2));
             transform.Find("star2/star22").gameObject.SetActive(true);
         }
         if (CurrentCoins >= MainData.maxCoins)
         {
-            PlayerPrefs.SetInt("level"+x, System.Math.Max(PlayerPrefs.GetInt("level"+x), 3));
+            PlayerPrefs.SetInt("level"+level, System.Math.Max(PlayerPrefs.GetInt("level"+level), 3));
             print(PlayerPrefs.GetInt("level1"));
             transform.Find("star3/star33").gameObject.SetActive(true);
         }

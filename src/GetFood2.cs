@@ -69,15 +69,15 @@ class GetFood2 : NpcWaitAndOrder
 
     private void TipCoinsObj(int i)
     {
-        GameObject TipChins = Instantiate(Resources.Load("Second/Coin/TipCoins",typeof(GameObject))) as GameObject;
-        TipChins.transform.SetParent(TopPParent,false);
-        TipChins.GetComponent<ClickAddCoins2>().orderIndex = i;
+        GameObject tipCoin = Instantiate(Resources.Load("Second/Coin/TipCoins",typeof(GameObject))) as GameObject;
+        tipCoin.transform.SetParent(TopPParent,false);
+        tipCoin.GetComponent<ClickAddCoins2>().orderIndex = i;
     }
 
     private void NormalCoinsObj(int j)
     {
-        GameObject NormalChins = Instantiate(Resources.Load("Second/Coin/NormalCoins", typeof(GameObject))) as GameObject;
-        NormalChins.transform.SetParent(TopPParent,false);
-        NormalChins.GetComponent<ClickAddCoins2>().orderIndex = j;
+        GameObject normalCoin = Instantiate(Resources.Load("Second/Coin/NormalCoins", typeof(GameObject))) as GameObject;
+        normalCoin.transform.SetParent(TopPParent,false);
+        normalCoin.GetComponent<ClickAddCoins2>().orderIndex = j;
     }
 }

@@ -8,16 +8,16 @@ public class JuiceManager : Top
     private Transform Bottle;
     private GameObject WaterObj;
     private bool canStart;
-    private DG.Tweening.DOTweenAnimation t;
+    private DG.Tweening.DOTweenAnimation bottleAni;
     private Image bottleImage;
 
 
     void Start()
     {
         base.Start();
-        t = transform.Find("Bottle").GetComponent<DG.Tweening.DOTweenAnimation>();
+        bottleAni = transform.Find("Bottle").GetComponent<DG.Tweening.DOTweenAnimation>();
         bottleImage = transform.Find("Bottle").GetComponent<Image>();
-        t.DOPause();
+        bottleAni.DOPause();
     }
 
     public void ClickStart()
@@ -42,11 +42,11 @@ public class JuiceManager : Top
     IEnumerator BottleManager()
     {
         bottleImage.sprite = Resources.Load("Food/Water2", typeof(Sprite)) as Sprite;
-        t.DOPlay();
+        bottleAni.DOPlay();
         canStart = true;
         print(JuiceComplateTime);
         yield return new WaitForSeconds(JuiceComplateTime);
-        t.DOPause();
+        bottleAni.DOPause();
         bottleImage.sprite = Resources.Load("Food/Water", typeof(Sprite)) as Sprite;
         bottleImage.color = Color.white;
         canStart = false;

@@ -7,12 +7,12 @@ using UnityEngine.UI;
 /// </summary>
 public class Languages : MonoBehaviour {
     private bool eng;
-    private Text t1;
+    private Text label;
 	void Start () {
         
         // GetComponent is called on this same object, so it needs a Text component here or every
         // assignment below fails.
-        t1 = GetComponent<Text>();
+        label = GetComponent<Text>();
         // Only an English system language gives English labels; every other system language, not
         // just Chinese, gets the Chinese strings.
         if (Application.systemLanguage != SystemLanguage.English)
@@ -30,8 +30,8 @@ public class Languages : MonoBehaviour {
             case "Menu":
                 if (eng)
                 {
-                    // These first cases call GetComponent again rather than using t1; both reach
-                    // the same component.
+                    // These first cases call GetComponent again rather than using label; both
+                    // reach the same component.
                     GetComponent<Text>().text = "Menu";
                 }
                 else
@@ -81,111 +81,111 @@ public class Languages : MonoBehaviour {
             case "CoalMachineUp":
                 if (eng)
                 {
-                    t1.text = "Juice machine";
+                    label.text = "Juice machine";
                 }
                 else
                 {
-                    t1.text = "橙汁机";
+                    label.text = "橙汁机";
                 }
                 break;
             case "BeefFryingPan":
                 if (eng)
                 {
-                    t1.text = "Stockpot";
+                    label.text = "Stockpot";
                 }
                 else
                 {
-                    t1.text = "汤锅";
+                    label.text = "汤锅";
                 }
                 break;
             case "TableLock":
                 if (eng)
                 {
-                    t1.text = "TableLock";
+                    label.text = "TableLock";
                 }
                 else
                 {
-                    t1.text = "桌面锁";
+                    label.text = "桌面锁";
                 }
                 break;
             case "SweetPot":
                 if (eng)
                 {
-                    t1.text = "Grill";
+                    label.text = "Grill";
                 }
                 else
                 {
-                    t1.text = "烤肠架";
+                    label.text = "烤肠架";
                 }
                 break;
             case "WarmingPot":
                 if (eng)
                 {
-                    t1.text = "WarmingPot";
+                    label.text = "WarmingPot";
                 }
                 else
                 {
-                    t1.text = "保温锅";
+                    label.text = "保温锅";
                 }
                 break;
             case "ChipDisc":
                 if (eng)
                 {
-                    t1.text = "Soybean Milk";
+                    label.text = "Soybean Milk";
                 }
                 else
                 {
-                    t1.text = "豆浆盘";
+                    label.text = "豆浆盘";
                 }
                 break;
             case "BunPos":
                 if (eng)
                 {
-                    t1.text = "Baozi";
+                    label.text = "Baozi";
                 }
                 else
                 {
-                    t1.text = "蒸包子";
+                    label.text = "蒸包子";
                 }
                 break;
             case "UpBtn":
                 if (eng)
                 {
-                    t1.text = "Upgrade";
+                    label.text = "Upgrade";
                 }
                 else
                 {
-                    t1.text = "升级";
+                    label.text = "升级";
                 }
                 break;
             case "StartPoint":
                 if (eng)
                 {
-                    t1.text = "Your Goal:";
+                    label.text = "Your Goal:";
                 }
                 else
                 {
-                    t1.text = "你的目标";
+                    label.text = "你的目标";
                 }
                 break;
             case "Earn":
                 if (eng)
                 {
-                    t1.text = "Earn";
+                    label.text = "Earn";
                 }
                 else
                 {
-                    t1.text = "赚取";
+                    label.text = "赚取";
                 }
                 break;
             case "Tips":
                 if (eng)
                 {
-                    t1.text = "Tips";
+                    label.text = "Tips";
                 }
                 else
                 {
-                    t1.text = "小费";
+                    label.text = "小费";
                 }
                 break;
             // The case text must stay spelled as the parent object is named in the scene, or the
@@ -193,21 +193,21 @@ public class Languages : MonoBehaviour {
             case "Serivce":
                 if (eng)
                 {
-                    t1.text = "Service Number:";
+                    label.text = "Service Number:";
                 }
                 else
                 {
-                    t1.text = "服务顾客数量:";
+                    label.text = "服务顾客数量:";
                 }
                 break;
             case "NotService":
                 if (eng)
                 {
-                    t1.text = "Lose Number:";
+                    label.text = "Lose Number:";
                 }
                 else
                 {
-                    t1.text = "丢失顾客数量:";
+                    label.text = "丢失顾客数量:";
                 }
                 break;
             // This case name contains spaces and must match the parent name character for
@@ -215,61 +215,61 @@ public class Languages : MonoBehaviour {
             case "Current Balance Number":
                 if (eng)
                 {
-                    t1.text = "Current Balance Coins";
+                    label.text = "Current Balance Coins";
                 }
                 else
                 {
-                    t1.text = "所有金币总额:";
+                    label.text = "所有金币总额:";
                 }
                 break;
             case "EarnNumber":
                 if (eng)
                 {
-                    t1.text = "Current Earn Coins";
+                    label.text = "Current Earn Coins";
                 }
                 else
                 {
-                    t1.text = "当前赚取金币:";
+                    label.text = "当前赚取金币:";
                 }
                 break;
             case "MainMenu":
                 if (eng)
                 {
-                    t1.text = "MainSence";
+                    label.text = "MainSence";
                 }
                 else
                 {
-                    t1.text = "主菜单";
+                    label.text = "主菜单";
                 }
                 break;
             case "ReStart":
                 if (eng)
                 {
-                    t1.text = "Back";
+                    label.text = "Back";
                 }
                 else
                 {
-                    t1.text = "返回";
+                    label.text = "返回";
                 }
                 break;
             case "GoOn":
                 if (eng)
                 {
-                    t1.text = "Resume";
+                    label.text = "Resume";
                 }
                 else
                 {
-                    t1.text = "继续";
+                    label.text = "继续";
                 }
                 break;
             case "Setting":
                 if (eng)
                 {
-                    t1.text = "Restart";
+                    label.text = "Restart";
                 }
                 else
                 {
-                    t1.text = "从新开始";
+                    label.text = "从新开始";
                 }
                 break;
             // Objects instantiated at runtime get "(Clone)" appended to their name by Unity, so
@@ -277,71 +277,71 @@ public class Languages : MonoBehaviour {
             case "MenuBtn(Clone)":
                 if (eng)
                 {
-                    t1.text = "Menu";
+                    label.text = "Menu";
                 }
                 else
                 {
-                    t1.text = "菜单";
+                    label.text = "菜单";
                 }
                 break;
             case "NeedMoney":
                 if (eng)
                 {
-                    t1.text = "Require more coins or diamonds";
+                    label.text = "Require more coins or diamonds";
                 }
                 else
                 {
-                    t1.text = "需要更多的金币或钻石";
+                    label.text = "需要更多的金币或钻石";
                 }
                 break;
             case "UpFail":
                 if (eng)
                 {
-                    t1.text = "This is the highest level";
+                    label.text = "This is the highest level";
                 }
                 else
                 {
-                    t1.text = "已经是最高等级";
+                    label.text = "已经是最高等级";
                 }
                 break;
             case "CantPlay":
                 if (eng)
                 {
-                    t1.text = "The limit of your failure times  have been reached today，please buy some power or try again tomorrow!";
+                    label.text = "The limit of your failure times  have been reached today，please buy some power or try again tomorrow!";
                 }
                 else
                 {
-                    t1.text = "您今天的游戏失败次数已达上限,请购买体力或明天再试!";
+                    label.text = "您今天的游戏失败次数已达上限,请购买体力或明天再试!";
                 }
                 break;
             case "Ok":
                 if (eng)
                 {
-                    t1.text = "OK";
+                    label.text = "OK";
                 }
                 else
                 {
-                    t1.text = "知道了";
+                    label.text = "知道了";
                 }
                 break;
             case "Button":
                 if (eng)
                 {
-                    t1.text = "OK";
+                    label.text = "OK";
                 }
                 else
                 {
-                    t1.text = "完成";
+                    label.text = "完成";
                 }
                 break;
             case "Button1":
                 if (eng)
                 {
-                    t1.text = "Yes";
+                    label.text = "Yes";
                 }
                 else
                 {
-                    t1.text = "进入";
+                    label.text = "进入";
                 }
                 break;
             // Matches only a spawned copy of this object, since "(Clone)" is added when it is
@@ -349,21 +349,21 @@ public class Languages : MonoBehaviour {
             case "Complate(Clone)":
                 if (eng)
                 {
-                    t1.text = "Tips:You can throw the rubbish into the trash can.";
+                    label.text = "Tips:You can throw the rubbish into the trash can.";
                 }
                 else
                 {
-                    t1.text = "提示：你可以把尝试把不需要的食物扔进垃圾桶。";
+                    label.text = "提示：你可以把尝试把不需要的食物扔进垃圾桶。";
                 }
                 break;
             case "Complate1":
                 if (eng)
                 {
-                    t1.text = "Whether to enter the novice teaching?";
+                    label.text = "Whether to enter the novice teaching?";
                 }
                 else
                 {
-                    t1.text = "是否进入新手引导？";
+                    label.text = "是否进入新手引导？";
                 }
                 break;
             // The price labels are fixed text chosen by language alone; they are not read from any
@@ -371,41 +371,41 @@ public class Languages : MonoBehaviour {
             case "btn1":
                 if (eng)
                 {
-                    t1.text = "$0.99";
+                    label.text = "$0.99";
                 }
                 else
                 {
-                    t1.text = "￥6";
+                    label.text = "￥6";
                 }
                 break;
             case "btn2":
                 if (eng)
                 {
-                    t1.text = "$4.99";
+                    label.text = "$4.99";
                 }
                 else
                 {
-                    t1.text = "￥30";
+                    label.text = "￥30";
                 }
                 break;
             case "btn3":
                 if (eng)
                 {
-                    t1.text = "$19.99";
+                    label.text = "$19.99";
                 }
                 else
                 {
-                    t1.text = "￥128";
+                    label.text = "￥128";
                 }
                 break;
             case "btn4":
                 if (eng)
                 {
-                    t1.text = "$99.99";
+                    label.text = "$99.99";
                 }
                 else
                 {
-                    t1.text = "￥648";
+                    label.text = "￥648";
                 }
                 break;
             // The btn11 to btn44 cases repeat the btn1 to btn4 prices, so a price change has to be
@@ -413,41 +413,41 @@ public class Languages : MonoBehaviour {
             case "btn11":
                 if (eng)
                 {
-                    t1.text = "$0.99";
+                    label.text = "$0.99";
                 }
                 else
                 {
-                    t1.text = "￥6";
+                    label.text = "￥6";
                 }
                 break;
             case "btn22":
                 if (eng)
                 {
-                    t1.text = "$4.99";
+                    label.text = "$4.99";
                 }
                 else
                 {
-                    t1.text = "￥30";
+                    label.text = "￥30";
                 }
                 break;
             case "btn33":
                 if (eng)
                 {
-                    t1.text = "$19.99";
+                    label.text = "$19.99";
                 }
                 else
                 {
-                    t1.text = "￥128";
+                    label.text = "￥128";
                 }
                 break;
             case "btn44":
                 if (eng)
                 {
-                    t1.text = "$99.99";
+                    label.text = "$99.99";
                 }
                 else
                 {
-                    t1.text = "￥648";
+                    label.text = "￥648";
                 }
                 break;
             // Amount labels for coin packs; English shows only the number, Chinese adds a currency
@@ -455,92 +455,92 @@ public class Languages : MonoBehaviour {
             case "11":
                 if (eng)
                 {
-                    t1.text = "3000";
+                    label.text = "3000";
                 }
                 else
                 {
-                    t1.text = "金币 3000";
+                    label.text = "金币 3000";
                 }
                 break;
             case "12":
                 if (eng)
                 {
-                    t1.text = "35000";
+                    label.text = "35000";
                 }
                 else
                 {
-                    t1.text = "金币 35000";
+                    label.text = "金币 35000";
                 }
                 break;
             case "13":
                 if (eng)
                 {
-                    t1.text = "150000";
+                    label.text = "150000";
                 }
                 else
                 {
-                    t1.text = "金币 150000";
+                    label.text = "金币 150000";
                 }
                 break;
             case "14":
                 if (eng)
                 {
-                    t1.text = "1000000";
+                    label.text = "1000000";
                 }
                 else
                 {
-                    t1.text = "金币 1000000";
+                    label.text = "金币 1000000";
                 }
                 break;
             // Amount labels for diamond packs, following the same layout as the coin cases above.
             case "21":
                 if (eng)
                 {
-                    t1.text = "15";
+                    label.text = "15";
                 }
                 else
                 {
-                    t1.text = "钻石 15";
+                    label.text = "钻石 15";
                 }
                 break;
             case "22":
                 if (eng)
                 {
-                    t1.text = "90";
+                    label.text = "90";
                 }
                 else
                 {
-                    t1.text = "钻石 90";
+                    label.text = "钻石 90";
                 }
                 break;
             case "23":
                 if (eng)
                 {
-                    t1.text = "500";
+                    label.text = "500";
                 }
                 else
                 {
-                    t1.text = "钻石 500";
+                    label.text = "钻石 500";
                 }
                 break;
             case "24":
                 if (eng)
                 {
-                    t1.text = "5000";
+                    label.text = "5000";
                 }
                 else
                 {
-                    t1.text = "钻石 5000";
+                    label.text = "钻石 5000";
                 }
                 break;
             case "Custorm":
                 if (eng)
                 {
-                    t1.text = "Customers";
+                    label.text = "Customers";
                 }
                 else
                 {
-                    t1.text = "顾客数";
+                    label.text = "顾客数";
                 }
                 break;
         }

@@ -489,9 +489,9 @@ public class MainManager2 : Top {
 
 	void MadlevelData () 
 	{
-		int j = PlayerPrefs.GetInt("NowLevel");
-		print (j);
-		argumentNum = j + 1;
+		int nowLevel = PlayerPrefs.GetInt("NowLevel");
+		print (nowLevel);
+		argumentNum = nowLevel + 1;
         // Star thresholds scale with the level number: level 3 (NowLevel 2) gives 60, 66 and 72
         // coins for one, two and three stars.
         minCoins = argumentNum * 20;

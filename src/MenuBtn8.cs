@@ -905,8 +905,8 @@ public class MenuBtn8 : Top
 		{
 			return;
 		}
-		MainUIData _MainUIData1 = ui1.GetComponent<MainUIData> ();
-		_MainUIData1.UpdateUI = true;
+		MainUIData mainUIData = ui1.GetComponent<MainUIData> ();
+		mainUIData.UpdateUI = true;
 		// Only the upgrade panel has the picture.
 		if(WillUp!=null)
 			WillUp.SetNativeSize ();

@@ -9,7 +9,7 @@ using DG.Tweening;
 /// can be dragged to a customer or clicked into the trash.
 /// </summary>
 public class MilkTeaManager : Top {
-	private MilkTeaDrag to1;
+	private MilkTeaDrag drag;
 	private Image img;
 	private float time;
 	private Transform ani ;
@@ -20,8 +20,8 @@ public class MilkTeaManager : Top {
 	void Start () {
 		img = GetComponent<Image> ();
 		img.raycastTarget = false;
-		to1 = GetComponent<MilkTeaDrag> ();
-		to1.enabled = false;
+		drag = GetComponent<MilkTeaDrag> ();
+		drag.enabled = false;
 		ani = transform.Find ("ani");
 		ani.gameObject.SetActive (true);
 		startPos = transform.position;
@@ -32,16 +32,16 @@ public class MilkTeaManager : Top {
 		time += Time.deltaTime;
 		if (!SoundOpen) {
 			GetComponent<AudioSource> ().enabled = false;
-		} else if (to1.enabled == false) {
+		} else if (drag.enabled == false) {
 			GetComponent<AudioSource> ().enabled = true;
 		}
-		// Checking to1.enabled makes the switch happen only once, inside the 7 to 25 second
+		// Checking drag.enabled makes the switch happen only once, inside the 7 to 25 second
 		// window.
-		if (time >= 7  && time <= 25 && to1.enabled == false) {
+		if (time >= 7  && time <= 25 && drag.enabled == false) {
 			img.raycastTarget = true;
 			ani.gameObject.SetActive (false);
 			GetComponent<AudioSource> ().enabled = false;
-			to1.enabled = true;
+			drag.enabled = true;
 			canClick = true;
 			if (SoundOpen) {
 				// Plays the done sound only when sound is on.

@@ -6,10 +6,10 @@ public class NowLevel : Top
     public void LevelClick()
     {
         // Throws unless the label text is an integer.
-        int z =  int.Parse(transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
-        print(""+z);
+        int level =  int.Parse(transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        print(""+level);
         // Label numbers are one-based; the stored index is zero-based.
-        Top.NowLevel = z - 1;
+        Top.NowLevel = level - 1;
         PlayerPrefs.SetInt("NowLevel", Top.NowLevel);
         MadLevelManager.MadLevel.LoadLevelByName("0");
     }

@@ -13,7 +13,7 @@ public class PiazzaCook : Top
     GameObject cookOkAui;
 
     Animator ani;
-    DragToBake to1;
+    DragToBake drag;
     public bool WramPot;
 
     //oven pizza
@@ -43,8 +43,8 @@ public class PiazzaCook : Top
         ani.enabled = false;
 
         // Dragging is off until cooking ends.
-        to1 = GetComponent<DragToBake>();
-        to1.enabled = false;
+        drag = GetComponent<DragToBake>();
+        drag.enabled = false;
 
         StartCoroutine(cook());
     }

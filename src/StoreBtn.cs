@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class StoreBtn : Top
 {
     GameObject panel;
-    private GameObject m1;
-    private GameObject m2;
+    private GameObject musicIcon;
+    private GameObject soundIcon;
     private GameObject bgaui;
     void Start()
     {
@@ -23,29 +23,29 @@ public class StoreBtn : Top
                 bgaui.GetComponent<AudioSource>().enabled = false;
         }
         // The Music and Sound icon objects are looked up only on these two panels; on other panels
-        // m1 and m2 stay null, so their Music and Sound buttons would fail here.
+        // musicIcon and soundIcon stay null, so their Music and Sound buttons would fail here.
         if (this.name == "UI"||this.name== "UI (1)")
         {
            
-            m1 = GameObject.FindGameObjectWithTag("Music");
-            m2 = GameObject.FindGameObjectWithTag("Sound");
+            musicIcon = GameObject.FindGameObjectWithTag("Music");
+            soundIcon = GameObject.FindGameObjectWithTag("Sound");
             if (!MusicOpen)
             {
                 // The icon image shows when the setting is off, so it works as an off marker.
-                m1.GetComponent<Image>().enabled = true;
+                musicIcon.GetComponent<Image>().enabled = true;
             }
             else
             {
-                m1.GetComponent<Image>().enabled = false;
+                musicIcon.GetComponent<Image>().enabled = false;
             }
 
             if (!SoundOpen)
             {
-                m2.GetComponent<Image>().enabled = true;
+                soundIcon.GetComponent<Image>().enabled = true;
             }
             else
             {
-                m2.GetComponent<Image>().enabled = false;
+                soundIcon.GetComponent<Image>().enabled = false;
             }
             
         }
@@ -105,14 +105,14 @@ public class StoreBtn : Top
                     // Music is turned off by deactivating the whole audio object, not only the
                     // AudioSource.
                     bgaui.SetActive(false);
-                    m1.GetComponent<Image>().enabled = true;
+                    musicIcon.GetComponent<Image>().enabled = true;
                     MusicOpen = false;
                     
                 }
                 else
                 {
                     bgaui.SetActive(true);
-                    m1.GetComponent<Image>().enabled = false;
+                    musicIcon.GetComponent<Image>().enabled = false;
                     MusicOpen = true;
                 }
                 break;
@@ -120,12 +120,12 @@ public class StoreBtn : Top
                 Debug.Log(SoundOpen);
                 if (SoundOpen)
                 {
-                    m2.GetComponent<Image>().enabled = true;
+                    soundIcon.GetComponent<Image>().enabled = true;
                     SoundOpen = false;
                 }
                 else
                 {
-                    m2.GetComponent<Image>().enabled = false;
+                    soundIcon.GetComponent<Image>().enabled = false;
                     SoundOpen = true;
                 }
                 break;

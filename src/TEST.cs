@@ -3,19 +3,19 @@ using DG.Tweening;
 
 public class TEST : MonoBehaviour {
 	public GameObject bake;
-	private DOTweenAnimation d1;
+	private DOTweenAnimation upPanelAni;
 	private MenuBtn8 mb;
 	// Use this for initialization
 	void Start () {
-		d1 = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<DOTweenAnimation> ();
+		upPanelAni = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<DOTweenAnimation> ();
 		mb = GameObject.Find ("MainManager").transform.Find ("UpPanelManager").GetComponentInChildren<MenuBtn8> ();
 		// The panel stays only when the level argument is "1". Otherwise the up-panel animation is
 		// enabled and the panel is removed at once.
 		if (MadLevelManager.MadLevel.arguments != "1") {
-			d1.enabled = true;
+			upPanelAni.enabled = true;
 			Destroy (transform.parent.gameObject);
 		} else {
-			d1.enabled = false;
+			upPanelAni.enabled = false;
 		}
 	}
 	public void click() {
@@ -23,7 +23,7 @@ public class TEST : MonoBehaviour {
 		Destroy (aui, 1f);
 		// Every button re-enables the animation first. "Close" removes one parent up and "Button"
 		// removes two.
-		d1.enabled = true;
+		upPanelAni.enabled = true;
 		if (name == "Button1") {
 			transform.Find ("Test").gameObject.SetActive (true);
 		} else if (name == "Close") {

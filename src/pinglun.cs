@@ -6,12 +6,12 @@ public class pinglun : MonoBehaviour
     /// <summary>
     /// Store page for this game, opened by click1.
     /// </summary>
-    string p1 = "https://play.google.com/store/apps/details?id=com.bbq.restaurant.free";
+    string storePage = "https://play.google.com/store/apps/details?id=com.bbq.restaurant.free";
  
     /// <summary>
     /// Developer page listing all the studio's games, opened by click.
     /// </summary>
-    string m1 = "https://play.google.com/store/apps/developer?id=dorteza";
+    string developerPage = "https://play.google.com/store/apps/developer?id=dorteza";
 
     GameObject IosObj;
     public GameObject signPanel;
@@ -32,7 +32,7 @@ public void click()
         Destroy(btnClickAui, 1f);
 
 
-        Application.OpenURL(m1);
+        Application.OpenURL(developerPage);
     }
 
     public void click1()
@@ -43,7 +43,7 @@ public void click()
 
         Destroy(btnClickAui, 1f);
 
-        Application.OpenURL(p1);
+        Application.OpenURL(storePage);
     }
     public void click2()
     {
